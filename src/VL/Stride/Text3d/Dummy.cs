@@ -1,0 +1,6 @@
+namespace VL.Stride.Text3d
+{
+	class Dummy
+	{
+	}
+}
