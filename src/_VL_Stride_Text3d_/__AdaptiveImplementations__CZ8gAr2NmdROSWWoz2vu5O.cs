@@ -103,7 +103,7 @@ namespace _VL_Stride_Text3d_
             Result_Out = tmp;
         }
         
-        public static void OperatorEquals(global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_In, global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_2_In, out bool Result_Out)
+        public static void OperatorEquals(global::SharpDX.DirectWrite.OpticalAlignment Input_In, global::SharpDX.DirectWrite.OpticalAlignment Input_2_In, out bool Result_Out)
         {
             var tmp = Input_In == Input_2_In;
             Result_Out = tmp;
@@ -179,7 +179,7 @@ namespace _VL_Stride_Text3d_
             Result_Out = tmp;
         }
         
-        public static void NE(global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_In, global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_2_In, out bool Result_Out)
+        public static void NE(global::SharpDX.DirectWrite.OpticalAlignment Input_In, global::SharpDX.DirectWrite.OpticalAlignment Input_2_In, out bool Result_Out)
         {
             var tmp = Input_In != Input_2_In;
             Result_Out = tmp;
@@ -262,7 +262,7 @@ namespace _VL_Stride_Text3d_
             Output_Out = tmp;
         }
         
-        public static void OperatorBitwiseOr(global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_In, global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_2_In, out global::SharpDX.DirectWrite.OptimizationIcalAlignment Output_Out)
+        public static void OperatorBitwiseOr(global::SharpDX.DirectWrite.OpticalAlignment Input_In, global::SharpDX.DirectWrite.OpticalAlignment Input_2_In, out global::SharpDX.DirectWrite.OpticalAlignment Output_Out)
         {
             var tmp = Input_In | Input_2_In;
             Output_Out = tmp;
@@ -342,7 +342,7 @@ namespace _VL_Stride_Text3d_
             Output_Out = tmp;
         }
         
-        public static void OperatorBitwiseAnd(global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_In, global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_2_In, out global::SharpDX.DirectWrite.OptimizationIcalAlignment Output_Out)
+        public static void OperatorBitwiseAnd(global::SharpDX.DirectWrite.OpticalAlignment Input_In, global::SharpDX.DirectWrite.OpticalAlignment Input_2_In, out global::SharpDX.DirectWrite.OpticalAlignment Output_Out)
         {
             var tmp = Input_In & Input_2_In;
             Output_Out = tmp;
@@ -422,7 +422,7 @@ namespace _VL_Stride_Text3d_
             Output_Out = tmp;
         }
         
-        public static void OperatorBitwiseExclusiveOr(global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_In, global::SharpDX.DirectWrite.OptimizationIcalAlignment Input_2_In, out global::SharpDX.DirectWrite.OptimizationIcalAlignment Output_Out)
+        public static void OperatorBitwiseExclusiveOr(global::SharpDX.DirectWrite.OpticalAlignment Input_In, global::SharpDX.DirectWrite.OpticalAlignment Input_2_In, out global::SharpDX.DirectWrite.OpticalAlignment Output_Out)
         {
             var tmp = Input_In ^ Input_2_In;
             Output_Out = tmp;
@@ -593,11 +593,10 @@ namespace _VL_Stride_Text3d_
         }
         
         /// <summary>
-        /// The out type is OptimizationIcalAlignment, while the default is taken from the
-        /// Enums.OpticalAlignment operations. Both names must keep referring to the same enum for
-        /// this overload to compile.
+        /// The default OpticalAlignment is taken from the add-on's Enums.OpticalAlignment
+        /// operations.
         /// </summary>
-        public static void CreateDefault(out global::SharpDX.DirectWrite.OptimizationIcalAlignment Output_Out)
+        public static void CreateDefault(out global::SharpDX.DirectWrite.OpticalAlignment Output_Out)
         {
             var tmp = global::_VL_Stride_Text3d_.VL.Stride.Text3d.Enums.OpticalAlignment._Operations_.CreateDefault();
             Output_Out = tmp;

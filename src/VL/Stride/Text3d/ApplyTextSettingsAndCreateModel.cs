@@ -9,6 +9,7 @@ using VL.AppServices;
 using VL.Core;
 using VL.Core.CompilerServices;
 using VL.Lib.Text;
+using Services = _VL_Stride_Text3d_.VL.Stride.Text3d.Services_J2Y9DKykLx6O4KJvQyalPn;
 using ModelCache = VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<VL.Stride.Text3d.Text3d, string, VL.Lib.Text.FontList, int, SharpDX.DirectWrite.TextAlignment, SharpDX.DirectWrite.ParagraphAlignment, float>, System.ValueTuple<Stride.Rendering.Model>>;
 
 namespace VL.Stride.Text3d

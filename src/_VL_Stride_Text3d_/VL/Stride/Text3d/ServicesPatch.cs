@@ -8,7 +8,6 @@ using global::VL.Core;
 using global::VL.Core.CompilerServices;
 using global::VL.Lib.Collections;
 using global::Stride.Engine;
-using global::Stride.Games;
 using global::Stride.Rendering;
 using global::VL.Stride.Text3d;
 using global::_VL_Stride_Games_.Stride.Utils;

@@ -1,3 +1,4 @@
+using ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt = global::VL.Stride.Text3d.ApplyTextSettingsAndCreateModel;
 namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 {
     [System.Serializable]

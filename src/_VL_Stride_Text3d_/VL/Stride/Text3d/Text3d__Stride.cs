@@ -1,3 +1,4 @@
+using ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt = global::VL.Stride.Text3d.ApplyTextSettingsAndCreateModel;
 using global::System;
 using global::System.Collections.Generic;
 using global::VL.Core;
@@ -40,14 +41,14 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         {
             NodeContext @__ContextOfCaller__ = Node_Context;
             global::System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var @__p_V4KKzPz4izXMyQqzOHb0nw = __p_V4KKzPz4izXMyQqzOHb0nw;
+            var @__p_V4KKzPz4izXMyQqzOHb0nw = this.__p_V4KKzPz4izXMyQqzOHb0nw;
             // The sub-context ids tie this child to its place in the document, which keeps its
             // identity stable across rebuilds.
             @__p_V4KKzPz4izXMyQqzOHb0nw = Services_J2Y9DKykLx6O4KJvQyalPn.Create(@__ContextOfCaller__.CreateSubContext("CZ8gAr2NmdROSWWoz2vu5O","V4FNkYi3eaGWiTzrFIu5ux"));
             #pragma warning disable 219, 162
             var @__result__ = this;
 
-            __p_V4KKzPz4izXMyQqzOHb0nw = @__p_V4KKzPz4izXMyQqzOHb0nw;
+            this.__p_V4KKzPz4izXMyQqzOHb0nw = @__p_V4KKzPz4izXMyQqzOHb0nw;
             // A null cache is replaced with a fresh one at the start of Update, which forces a
             // rebuild on the first frame.
             __cache_OnfoXGrj1P3QKiliPtRfzV = default;
@@ -100,7 +101,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
             // Generation needs both a layout and a change. Example: a null layout with a new
             // extrude amount still swaps in a new, empty Model but skips Generate.
             var @__CoalesceVar__ = (@local_TextLayout_In != null) && @__InputsChanged__;
-            var @__p_V4KKzPz4izXMyQqzOHb0nw = __p_V4KKzPz4izXMyQqzOHb0nw;
+            var @__p_V4KKzPz4izXMyQqzOHb0nw = this.__p_V4KKzPz4izXMyQqzOHb0nw;
             // The services child is updated every frame, whether or not anything is generated, so
             // the registry handed to Generate is current.
             @__p_V4KKzPz4izXMyQqzOHb0nw = __p_V4KKzPz4izXMyQqzOHb0nw.Update(out var @local_ServiceRegistry_Out);
@@ -120,7 +121,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
                 // returned.
                 if (@__CurrFrame__.IsImmutable)
                 {
-                    if (EqualityComparer<global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<(global::VL.Stride.Text3d.Text3dAdvanced Text3dAdvanced_In, global::SharpDX.DirectWrite.TextLayout TextLayout_In, System.Single Extrude_Amount_In), System.ValueTuple<global::Stride.Rendering.Model>>>.Default.Equals(@__cache_OnfoXGrj1P3QKiliPtRfzV__, __cache_OnfoXGrj1P3QKiliPtRfzV) && EqualityComparer<Services_J2Y9DKykLx6O4KJvQyalPn>.Default.Equals(@__p_V4KKzPz4izXMyQqzOHb0nw, __p_V4KKzPz4izXMyQqzOHb0nw))
+                    if (EqualityComparer<global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<(global::VL.Stride.Text3d.Text3dAdvanced Text3dAdvanced_In, global::SharpDX.DirectWrite.TextLayout TextLayout_In, System.Single Extrude_Amount_In), System.ValueTuple<global::Stride.Rendering.Model>>>.Default.Equals(@__cache_OnfoXGrj1P3QKiliPtRfzV__, __cache_OnfoXGrj1P3QKiliPtRfzV) && EqualityComparer<Services_J2Y9DKykLx6O4KJvQyalPn>.Default.Equals(@__p_V4KKzPz4izXMyQqzOHb0nw, this.__p_V4KKzPz4izXMyQqzOHb0nw))
                     {
                     }
                     else
@@ -135,7 +136,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
                     // In a mutable context the new state is written back into this instance, and
                     // this instance is returned.
                     __cache_OnfoXGrj1P3QKiliPtRfzV = @__cache_OnfoXGrj1P3QKiliPtRfzV__;
-                    __p_V4KKzPz4izXMyQqzOHb0nw = @__p_V4KKzPz4izXMyQqzOHb0nw;
+                    this.__p_V4KKzPz4izXMyQqzOHb0nw = @__p_V4KKzPz4izXMyQqzOHb0nw;
                 }
 
                 return __mutableResult__;
@@ -307,16 +308,16 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
             // Created before the children, then stored after them. If a child's Create throws, the
             // field stays unset.
             var @local_Text3d = new global::VL.Stride.Text3d.Text3d();
-            var @__p_JkTdsoaBj8VPmtLlKxFO78 = __p_JkTdsoaBj8VPmtLlKxFO78;
+            var @__p_JkTdsoaBj8VPmtLlKxFO78 = this.__p_JkTdsoaBj8VPmtLlKxFO78;
             @__p_JkTdsoaBj8VPmtLlKxFO78 = _VL_Stride_Engine_.Stride.Models.ModelEntity_C.Create(@__ContextOfCaller__.CreateSubContext("CZ8gAr2NmdROSWWoz2vu5O","JkHevnvGh3XEctSqVlLZ71"));
-            var @__p_CZZO7GREo8sMcHYSjPDFNT = __p_CZZO7GREo8sMcHYSjPDFNT;
+            var @__p_CZZO7GREo8sMcHYSjPDFNT = this.__p_CZZO7GREo8sMcHYSjPDFNT;
             @__p_CZZO7GREo8sMcHYSjPDFNT = ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt.Create(@__ContextOfCaller__.CreateSubContext("CZ8gAr2NmdROSWWoz2vu5O","CZMO3LDHi7jCuTUOsFVWFC"));
             #pragma warning disable 219, 162
             var @__result__ = this;
 
             this.Text3d = @local_Text3d;
-            __p_JkTdsoaBj8VPmtLlKxFO78 = @__p_JkTdsoaBj8VPmtLlKxFO78;
-            __p_CZZO7GREo8sMcHYSjPDFNT = @__p_CZZO7GREo8sMcHYSjPDFNT;
+            this.__p_JkTdsoaBj8VPmtLlKxFO78 = @__p_JkTdsoaBj8VPmtLlKxFO78;
+            this.__p_CZZO7GREo8sMcHYSjPDFNT = @__p_CZZO7GREo8sMcHYSjPDFNT;
             return @__result__;
             #pragma warning restore 219, 162
         }
@@ -325,11 +326,11 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         public Text3d_FxIPdQYI2WcLlNYIjYMQqm Update([SerializedDefaultValue("vvvv", false)] string Text_In, [SerializedDefaultValue("Arial", false)] global::VL.Lib.Text.FontList Font_In, [SerializedDefaultValue("32", false)] System.Int32 FontSize_In, global::SharpDX.DirectWrite.TextAlignment Text_Alignment_In, global::SharpDX.DirectWrite.ParagraphAlignment Paragraph_Alignment_In, [SerializedDefaultValue("1", false)] System.Single Extrude_Amount_In, global::Stride.Core.Mathematics.Matrix Transformation_In, global::Stride.Rendering.Material Material_In, [SerializedDefaultValue("True", false)] System.Boolean Is_Shadow_Caster_In, global::VL.Lib.Collections.Spread<global::Stride.Engine.EntityComponent> Components_In, global::VL.Lib.Collections.Spread<global::Stride.Engine.Entity> Children_In, System.String Name_In, [SerializedDefaultValue("True", false)] System.Boolean Enabled_In, out global::Stride.Engine.Entity Entity_Out)
         {
             var @local_Text3d = this.Text3d;
-            var @__p_CZZO7GREo8sMcHYSjPDFNT = __p_CZZO7GREo8sMcHYSjPDFNT;
+            var @__p_CZZO7GREo8sMcHYSjPDFNT = this.__p_CZZO7GREo8sMcHYSjPDFNT;
             // The model must be produced before the entity setters run, because SetModel below
             // consumes it in the same frame.
             @__p_CZZO7GREo8sMcHYSjPDFNT = @__p_CZZO7GREo8sMcHYSjPDFNT.Update(@local_Text3d, Text_In, Font_In, FontSize_In, Text_Alignment_In, Paragraph_Alignment_In, Extrude_Amount_In, out var @local_Model_Out);
-            var @__p_JkTdsoaBj8VPmtLlKxFO78 = __p_JkTdsoaBj8VPmtLlKxFO78;
+            var @__p_JkTdsoaBj8VPmtLlKxFO78 = this.__p_JkTdsoaBj8VPmtLlKxFO78;
             // Each setter returns the updated child, and that result is carried into the next
             // call. Dropping a return value would lose that setting in an immutable context.
             @__p_JkTdsoaBj8VPmtLlKxFO78 = @__p_JkTdsoaBj8VPmtLlKxFO78.SetTransformation(Transformation_In);

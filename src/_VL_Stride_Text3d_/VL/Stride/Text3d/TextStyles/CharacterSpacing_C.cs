@@ -13,14 +13,13 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
     using global::SharpDX.DirectWrite;
     using global::VL.Core;
     using global::VL.Core.CompilerServices;
-    using global::VL.Lib.Basics.Resources;
     using global::VL.Lib.Collections;
     using _CoreLibBasics_.Math.Ranges.Generic;
     [Serializable()]
     [global::VL.AppServices.CompilerServices.ElementAttribute(TracingId = 471024U, DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "BhATJsMtyaKBdIny3p1EgQ", Name = "CharacterSpacing")]
     [global::VL.Core.CompilerServices.Name("CharacterSpacing")]
     [global::VL.Core.CompilerServices.Smell(global::VL.Core.SymbolSmell.Constructor)]
-    public sealed class CharacterSpacing_C : global::VL.Core.PatchedObject<CharacterSpacing_C>, ITextStyle_I
+    public sealed class CharacterSpacing_C : global::VL.Core.PatchedObject<CharacterSpacing_C>, ITextStyle_I, IDisposable
     {
         /// <summary>
         /// Each interface method makes the app host current if no host is active, then forwards to

@@ -11,8 +11,6 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
     using global::VL.AppServices.CompilerServices.Intrinsics;
     using global::VL.Core;
     using global::VL.Core.CompilerServices;
-    using global::VL.Core.Diagnostics;
-    using global::VL.Core.Reflection;
     
     /// <summary>
     /// Text range to apply strikethrough formatting.

@@ -4,29 +4,19 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using VL.Core;
 using VL.Core.CompilerServices;
-using VL.Core.Diagnostics;
-using VL.Core.Import;
 using VL.Lib.Collections;
-using VL.Lib.Basics.Resources;
-using VL.Lib.Basics.Video;
-using VL.Lib.Basics.Imaging;
-using VL.Lib.IO;
-using VL.Lib.IO.Notifications;
-using FRZ = VL.Stride.Runtime;
-using VL.Stride.Runtime;
-using VL.Core.Launch;
 #pragma warning disable 1591
 
 #pragma warning disable 105
 
-namespace VL.Stride.Text3d.TextStyles
+namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 {
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.StyleCop.CSharp.MaintainabilityRules", "SA1402:FileMayOnlyContainASingleType", Justification = "<Pending>")]
     [System.Serializable()]
     [global::VL.AppServices.CompilerServices.ElementAttribute(TracingId = 470341u, DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "S7kRbuYp8fcXJ6VPAwG3cU", Name = "FontStretch")]
     [global::VL.Core.CompilerServices.NameAttribute("FontStretch")]
     [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
-    public sealed class FontStretch_C : global::VL.Core.PatchedObject<FontStretch_C>, IDisposable, global::VL.Stride.Text3d.TextStyles.ITextStyle_I
+    public sealed class FontStretch_C : global::VL.Core.PatchedObject<FontStretch_C>, IDisposable, global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I
     {
         public FontStretch_C() {}
         
@@ -117,7 +107,7 @@ namespace VL.Stride.Text3d.TextStyles
             // The guard catches that and reports the recursion instead of recursing without end.
             // The field is ThreadStatic, so builds on other threads don't trip it.
             if (__instanceBeingConstructed__ is not null)
-                return global::VL.AppServices.CompilationHelper.ReportRecursive<global::VL.Stride.Text3d.TextStyles.FontStretch_C>(__instanceBeingConstructed__);
+                return global::VL.AppServices.CompilationHelper.ReportRecursive<global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.FontStretch_C>(__instanceBeingConstructed__);
             try
             {
                 return (__instanceBeingConstructed__ = 
@@ -333,7 +323,7 @@ namespace VL.Stride.Text3d.TextStyles
             )
         ]
         public static SharpDX.DirectWrite.FontStretch __v_HLsuZIqgBu9Mnx1JpDZT7B = 
-            global::VL.Stride.Text3d.Enums.FontStretch._Operations_.CreateDefault();
+            global::_VL_Stride_Text3d_.VL.Stride.Text3d.Enums.FontStretch._Operations_.CreateDefault();
         
         [global::VL.Core.CompilerServices.NameAttribute("GetIsDirty")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
@@ -370,7 +360,7 @@ namespace VL.Stride.Text3d.TextStyles
             var dispose = false;
             // The cache is created lazily on first use and written back to the field at once, so
             // later calls keep the same instance.
-            var __cache_MBBhiEu7XejPo2ejOTVeg7 = this.__cache_MBBhiEu7XejPo2ejOTVeg7 ?? (this.__cache_MBBhiEu7XejPo2ejOTVeg7 = new VL.AppServices.CompilerServices.Intrinsics.CacheManager<global::System.ValueTuple<SharpDX.DirectWrite.FontStretch, SharpDX.DirectWrite.TextRange, bool>, global::System.ValueTuple>(
+            var __cache_MBBhiEu7XejPo2ejOTVeg7 = this.__cache_MBBhiEu7XejPo2ejOTVeg7 ?? (this.__cache_MBBhiEu7XejPo2ejOTVeg7 = new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<global::System.ValueTuple<SharpDX.DirectWrite.FontStretch, SharpDX.DirectWrite.TextRange, bool>, global::System.ValueTuple>(
                 		    global::System.ValueTuple.Create()));
             // All three settings feed the change check. Changing only Enabled, with stretch and
             // range unchanged, still makes the style dirty.
@@ -416,7 +406,7 @@ namespace VL.Stride.Text3d.TextStyles
             var input1 = __slot_TAecLdy5XGCPLisSYvyvqT;
             this.Enabled = input1;
             
-            this.FontStretch = global::VL.Stride.Text3d.Enums.FontStretch._Operations_.CreateDefault();
+            this.FontStretch = global::_VL_Stride_Text3d_.VL.Stride.Text3d.Enums.FontStretch._Operations_.CreateDefault();
             
             this.IsDirty = false;
             // The default range is kept as is. Until SetRange_ runs, Apply_ uses this default
@@ -433,7 +423,7 @@ namespace VL.Stride.Text3d.TextStyles
         public FontStretch_C __CreateDefault__()
         {
             
-            this.FontStretch = global::VL.Stride.Text3d.Enums.FontStretch._Operations_.CreateDefault();
+            this.FontStretch = global::_VL_Stride_Text3d_.VL.Stride.Text3d.Enums.FontStretch._Operations_.CreateDefault();
         
             
             // A default instance is disabled. Apply_ then has no effect until SetEnabled_ turns it
@@ -461,7 +451,7 @@ namespace VL.Stride.Text3d.TextStyles
             global::VL.AppServices.CompilationHelper.ShieldedDisposeForManagedFields(__cache_R6Jk1LukX25NhT6bpnKzOF);
         }
     }
-        global::VL.Stride.Text3d.TextStyles.ITextStyle_I global::VL.Stride.Text3d.TextStyles.ITextStyle_I.SetRange(int Start_Position_In, int Length_In)
+        global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I.SetRange(int Start_Position_In, int Length_In)
         {
             // Each interface entry makes the app host current if none is, then forwards to the
             // matching method. Calls from outside the host's context therefore run with a host
@@ -471,28 +461,28 @@ namespace VL.Stride.Text3d.TextStyles
                 return this.SetRange_(Start_Position_In, Length_In);
             }
         }
-        global::VL.Stride.Text3d.TextStyles.ITextStyle_I global::VL.Stride.Text3d.TextStyles.ITextStyle_I.SetEnabled(bool Enabled_In)
+        global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I.SetEnabled(bool Enabled_In)
         {
             using (var ____appHost____ = base.__GetAppHost__().MakeCurrentIfNone())
             {
                 return this.SetEnabled_(Enabled_In);
             }
         }
-        global::VL.Stride.Text3d.TextStyles.ITextStyle_I global::VL.Stride.Text3d.TextStyles.ITextStyle_I.Apply(SharpDX.DirectWrite.TextLayout Input_In)
+        global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I.Apply(SharpDX.DirectWrite.TextLayout Input_In)
         {
             using (var ____appHost____ = base.__GetAppHost__().MakeCurrentIfNone())
             {
                 return this.Apply_(Input_In);
             }
         }
-        global::VL.Stride.Text3d.TextStyles.ITextStyle_I global::VL.Stride.Text3d.TextStyles.ITextStyle_I.GetIsDirty(out bool IsDirty_Out)
+        global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I.GetIsDirty(out bool IsDirty_Out)
         {
             using (var ____appHost____ = base.__GetAppHost__().MakeCurrentIfNone())
             {
                 return this.GetIsDirty_(out IsDirty_Out);
             }
         }
-        global::VL.Stride.Text3d.TextStyles.ITextStyle_I global::VL.Stride.Text3d.TextStyles.ITextStyle_I.Update()
+        global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I.Update()
         {
             using (var ____appHost____ = base.__GetAppHost__().MakeCurrentIfNone())
             {
