@@ -266,6 +266,8 @@ namespace SharpDX.DirectWrite
                 ApplyFeatures(glyphs, run);
             BreakLines(glyphs);
             foreach (var line in lines)
+                Reorder(line);
+            foreach (var line in lines)
                 PlaceGlyphs(line);
             PlaceLines();
             Metrics = Measure();
@@ -286,7 +288,10 @@ namespace SharpDX.DirectWrite
                 Dpi = 72,
                 TextRuns = textRuns,
                 KerningMode = KerningMode.Standard,
-                TextDirection = RightToLeft ? TextDirection.RightToLeft : TextDirection.LeftToRight,
+                // SixLabors.Fonts 1.0 takes the paragraph's direction from its first letter, or
+                // reverses all of it: the glyphs come in their text's order, and Reorder puts them
+                // into the order of the reading direction.
+                TextDirection = TextDirection.LeftToRight,
                 WrappingLength = wraps ? state.MaxWidth : -1,
                 WordBreaking = state.WordWrapping switch
                 {
@@ -407,6 +412,49 @@ namespace SharpDX.DirectWrite
             }
             if (text.Length == 0 || NewlineLengthAt(text, text.Length - 1) > 0)
                 lines.Add(new LaidLine { Start = text.Length });
+        }
+
+        /// <summary>
+        /// Puts a line's glyphs from their text's order into the order they are seen in, by the
+        /// bidirectional algorithm in short: letters take the level of their direction in the
+        /// paragraph, numbers read left to right, a neutral between two of one direction takes it
+        /// and any other neutral the paragraph's; then every stretch at a level of k or more is
+        /// reversed, from the highest k down to 1.
+        /// </summary>
+        void Reorder(LaidLine line)
+        {
+            var paragraph = RightToLeft ? 1 : 0;
+            var directions = line.Glyphs.Select(g => new BidiClass(new CodePoint(g.CodePoint)).CharacterType switch
+            {
+                BidiCharacterType.LeftToRight or BidiCharacterType.EuropeanNumber or BidiCharacterType.ArabicNumber => 1,
+                BidiCharacterType.RightToLeft or BidiCharacterType.ArabicLetter => -1,
+                _ => 0,
+            }).ToArray();
+            var levels = new int[directions.Length];
+            for (int i = 0; i < directions.Length; i++)
+            {
+                var direction = directions[i];
+                if (direction == 0)
+                {
+                    var before = directions.Take(i).LastOrDefault(d => d != 0);
+                    var after = directions.Skip(i + 1).FirstOrDefault(d => d != 0);
+                    direction = before == after ? before : 0;
+                }
+                levels[i] = direction switch { 1 => paragraph == 0 ? 0 : 2, -1 => 1, _ => paragraph };
+            }
+            for (int level = levels.DefaultIfEmpty().Max(); level >= 1; level--)
+                for (int i = 0; i < levels.Length;)
+                {
+                    var end = i;
+                    while (end < levels.Length && levels[end] >= level)
+                        end++;
+                    if (end > i)
+                    {
+                        line.Glyphs.Reverse(i, end - i);
+                        Array.Reverse(levels, i, end - i);
+                    }
+                    i = end + 1;
+                }
         }
 
         /// <summary>
