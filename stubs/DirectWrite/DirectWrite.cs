@@ -167,7 +167,6 @@ namespace SharpDX.DirectWrite
     public class FontFace : ComObject
     {
         readonly ConcurrentDictionary<ushort, GlyphOutline> outlines = new ConcurrentDictionary<ushort, GlyphOutline>();
-        readonly ConcurrentDictionary<ushort, float?> designAdvances = new ConcurrentDictionary<ushort, float?>();
 
         internal FontFace(SixLabors.Fonts.FontFamily family, SixLabors.Fonts.FontStyle style)
         {
@@ -185,11 +184,15 @@ namespace SharpDX.DirectWrite
 
         internal SixLabors.Fonts.FontMetrics Metrics => Family.TryGetMetrics(Style, out var metrics) ? metrics : throw new InvalidOperationException($"{Family.Name} has no {Style} face.");
 
-        /// <summary>The glyph's advance as the font designs it, without kerning; null for a glyph not found from its character.</summary>
-        internal float? DesignAdvance(ushort glyphId, int codePoint, float size) => size * designAdvances.GetOrAdd(glyphId, _ =>
-            Family.CreateFont(1, Style).TryGetGlyphs(new SixLabors.Fonts.Unicode.CodePoint(codePoint), out var glyphs)
-                ? glyphs.Where(g => g.GlyphMetrics.GlyphId == glyphId).Select(g => (float?)g.GlyphMetrics.AdvanceWidth / g.GlyphMetrics.UnitsPerEm).FirstOrDefault()
-                : null);
+        /// <summary>The kerning between two glyphs of the face at the size, as its kerning pairs give it.</summary>
+        internal float Kerning(ushort firstGlyph, int firstCodePoint, ushort secondGlyph, int secondCodePoint, float size)
+        {
+            var font = Family.CreateFont(size, Style);
+            SixLabors.Fonts.Glyph? Find(ushort glyphId, int codePoint) => font.TryGetGlyphs(new SixLabors.Fonts.Unicode.CodePoint(codePoint), out var glyphs)
+                ? glyphs.Where(g => g.GlyphMetrics.GlyphId == glyphId).Cast<SixLabors.Fonts.Glyph?>().FirstOrDefault()
+                : null;
+            return Find(firstGlyph, firstCodePoint) is { } first && Find(secondGlyph, secondCodePoint) is { } second && font.TryGetKerningOffset(first, second, 72, out var offset) ? offset.X : 0;
+        }
 
         /// <summary>The horizontal extent of the glyph's ink relative to its pen position; null without ink.</summary>
         internal (float Left, float Right)? InkExtent(ushort glyphId, float size)
@@ -295,7 +298,11 @@ namespace SharpDX.DirectWrite
 
         public void SetFontFamilyName(string fontFamilyName, TextRange textRange) => State.SetRange(textRange, f => f with { Family = fontFamilyName });
 
-        public void SetFontSize(float fontSize, TextRange textRange) => State.SetRange(textRange, f => f with { Size = fontSize });
+        public void SetFontSize(float fontSize, TextRange textRange)
+        {
+            TextState.CheckSize(fontSize);
+            State.SetRange(textRange, f => f with { Size = fontSize });
+        }
 
         public void SetFontWeight(FontWeight fontWeight, TextRange textRange) => State.SetRange(textRange, f => f with { Weight = fontWeight });
 
@@ -307,7 +314,11 @@ namespace SharpDX.DirectWrite
 
         public void SetStrikethrough(RawBool hasStrikethrough, TextRange textRange) => State.SetRange(textRange, f => f with { Strikethrough = hasStrikethrough });
 
-        public void SetTypography(Typography typography, TextRange textRange) => State.SetRange(textRange, f => f with { Features = typography.Features.ToArray() });
+        public void SetTypography(Typography typography, TextRange textRange)
+        {
+            var features = typography.Features.ToArray();
+            State.SetRange(textRange, f => f with { Features = features });
+        }
 
         public LineMetrics[] GetLineMetrics() => State.Laid.GetLineMetrics();
 

@@ -32,9 +32,7 @@ namespace SharpDX.DirectWrite
 
         public TextState(string family, FontWeight weight, FontStyle style, FontStretch stretch, float size)
         {
-            if (size <= 0)
-                throw new ArgumentOutOfRangeException(nameof(size), "The font size must be positive.");
-            Format = new CharFormat(family, size, weight, style, stretch);
+            Format = new CharFormat(family, CheckSize(size), weight, style, stretch);
         }
 
         public CharFormat Format { get; }
@@ -53,6 +51,9 @@ namespace SharpDX.DirectWrite
         public VerticalGlyphOrientation VerticalGlyphOrientation;
 
         public CharFormat FormatAt(int position) => formats[position];
+
+        /// <summary>DirectWrite takes no font size of zero or less (E_INVALIDARG).</summary>
+        public static float CheckSize(float size) => size > 0 ? size : throw new SharpDXException(new Result(unchecked((int)0x80070057)), "The font size must be positive.");
 
         public TextState CreateLayout(string text, float maxWidth, float maxHeight)
         {
@@ -221,6 +222,7 @@ namespace SharpDX.DirectWrite
         public float SixLaborsBaseline;
         public float Offset;
         public float Advance;
+        public float Kerning;
         public float Pen;
         public List<(Vector2 Start, List<Vector2[]> Segments)> Figures = new();
 
@@ -266,7 +268,15 @@ namespace SharpDX.DirectWrite
                 ApplyFeatures(glyphs, run);
             BreakLines(glyphs);
             foreach (var line in lines)
+            {
+                for (int i = 0; i + 1 < line.Glyphs.Count; i++)
+                {
+                    var (glyph, next) = (line.Glyphs[i], line.Glyphs[i + 1]);
+                    if (glyph.Run == next.Run && glyph.Run.Format.PairKerning)
+                        glyph.Kerning = glyph.Run.Face.Kerning(glyph.GlyphId, glyph.CodePoint, next.GlyphId, next.CodePoint, glyph.Size);
+                }
                 Reorder(line);
+            }
             foreach (var line in lines)
                 PlaceGlyphs(line);
             PlaceLines();
@@ -287,7 +297,9 @@ namespace SharpDX.DirectWrite
             {
                 Dpi = 72,
                 TextRuns = textRuns,
-                KerningMode = KerningMode.Standard,
+                // SixLabors.Fonts 1.0 kerns a text once for every text run it has; pair kerning is
+                // added here instead, to the runs it is on for.
+                KerningMode = KerningMode.None,
                 // SixLabors.Fonts 1.0 takes the paragraph's direction from its first letter, or
                 // reverses all of it: the glyphs come in their text's order, and Reorder puts them
                 // into the order of the reading direction.
@@ -458,7 +470,7 @@ namespace SharpDX.DirectWrite
         }
 
         /// <summary>
-        /// The advances: without kerning unless pair kerning is on for the run, with the run's
+        /// The advances: with the kerning of the runs pair kerning is on for, and the run's
         /// character spacing; then the widths with and without trailing whitespace and, for a
         /// justified line that was wrapped, the space left spread over its inner spaces.
         /// </summary>
@@ -467,7 +479,7 @@ namespace SharpDX.DirectWrite
             foreach (var glyph in line.Glyphs)
             {
                 var format = glyph.Run.Format;
-                glyph.Advance = format.PairKerning ? glyph.SixLaborsAdvance : glyph.Run.Face.DesignAdvance(glyph.GlyphId, glyph.CodePoint, glyph.Size) ?? glyph.SixLaborsAdvance;
+                glyph.Advance = glyph.SixLaborsAdvance + glyph.Kerning;
                 if (glyph.Advance > 0 && (format.Leading != 0 || format.Trailing != 0 || format.MinimumAdvance != 0))
                 {
                     var leading = format.Leading;
