@@ -64,6 +64,26 @@ namespace Text3d.Tests
             Assert.Equal(world.Width, metrics.Width, 3);
             Assert.Equal(2 * world.Height, metrics.Height, 3);
             Assert.Equal((0f, 0f, 0f, 0), Metrics(FontAndParagraph_C.CreateDefault()));
+            Assert.Null(MeshOf(FontAndParagraph_C.CreateDefault()));
+            Assert.InRange(Metrics(Paragraph("Hello", size: 0)).Height, 0.001f, 0.1f);
+        }
+
+        [Fact]
+        public void LineSpacingAndFlowDirectionStackTheLines()
+        {
+            LineMetrics_PTYG6GTrbeCPqNWUvz2rE2.Create(Context).Update(Paragraph("Hello\nWorld").SetLineSpacing(LineSpacingMethod.Uniform, 50, 40), false,
+                out var baseline, out var height, out _, out _, out _, out _);
+            float TopLineLeft(FontAndParagraph_C paragraph)
+            {
+                var mesh = MeshOf(paragraph);
+                return Vertices(mesh).Where(v => v.Position.Y > mesh.BoundingBox.Center.Y).Min(v => v.Position.X);
+            }
+
+            Assert.Equal(new[] { 50f, 50f }, height);
+            Assert.Equal(new[] { 40f, 40f }, baseline);
+            Assert.Equal(50, Height(MeshOf(Paragraph("Hello\nHello").SetLineSpacing(LineSpacingMethod.Uniform, 50, 40))) - Height(MeshOf(Paragraph("Hello"))), 3);
+            Assert.Equal(TopLineLeft(Paragraph("World")), TopLineLeft(Paragraph("Hello\nWorld").SetDirection(ReadingDirection.LeftToRight, FlowDirection.BottomToTop)), 3);
+            Assert.Equal(TopLineLeft(Paragraph("Hello")), TopLineLeft(Paragraph("Hello\nWorld")), 3);
         }
 
         [Fact]
@@ -126,6 +146,7 @@ namespace Text3d.Tests
             Assert.Equal((200 - width) / 2, center - leading, 2);
             Assert.Equal(200 - width, trailing - leading, 2);
             Assert.Equal(trailing, rightToLeft, 2);
+            Assert.Equal(0, LeftOf(Paragraph("Hello").SetGlyphAlignment(OpticalAlignment.NoSideBearings, VerticalGlyphOrientation.Default)), 3);
             var far = Metrics(Paragraph("Hello").SetLayoutBox(200, 100).SetAlignment(TextAlignment.Leading, ParagraphAlignment.Far));
             var farMesh = MeshOf(Paragraph("Hello").SetLayoutBox(200, 100).SetAlignment(TextAlignment.Leading, ParagraphAlignment.Far));
             Assert.InRange(farMesh.BoundingBox.Minimum.Y, -100, -100 + far.Height / 2);

@@ -289,9 +289,9 @@ namespace SharpDX.DirectWrite
 
         List<PlacedGlyph> Render(string text, IReadOnlyList<FormattedRun> textRuns, IReadOnlyList<SixLabors.Fonts.Tables.AdvancedTypographic.Tag> features)
         {
-            var recorder = new Recorder();
             if (text.Length == 0)
-                return recorder.Glyphs;
+                return new List<PlacedGlyph>();
+            var recorder = new Recorder(textRuns[^1]);
             var wraps = state.WordWrapping != WordWrapping.NoWrap && state.MaxWidth > 0 && features is null;
             var options = new TextOptions(textRuns[0].Font)
             {
@@ -634,7 +634,14 @@ namespace SharpDX.DirectWrite
         sealed class Recorder : IGlyphRenderer
         {
             public readonly List<PlacedGlyph> Glyphs = new();
+            readonly FormattedRun lastRun;
             PlacedGlyph glyph;
+
+            /// <summary>
+            /// Where SixLabors.Fonts counts more graphemes than .NET does, it puts the rest of the
+            /// text in a run of its own; that rest is in the last run's format.
+            /// </summary>
+            public Recorder(FormattedRun lastRun) => this.lastRun = lastRun;
             List<Vector2[]> segments;
             Vector2 last;
 
@@ -644,7 +651,7 @@ namespace SharpDX.DirectWrite
 
             public bool BeginGlyph(in FontRectangle bounds, in GlyphRendererParameters parameters)
             {
-                glyph = new PlacedGlyph { Run = (FormattedRun)parameters.TextRun, GlyphId = parameters.GlyphId, CodePoint = parameters.CodePoint.Value, Size = parameters.PointSize };
+                glyph = new PlacedGlyph { Run = parameters.TextRun as FormattedRun ?? lastRun, GlyphId = parameters.GlyphId, CodePoint = parameters.CodePoint.Value, Size = parameters.PointSize };
                 Glyphs.Add(glyph);
                 return true;
             }
