@@ -247,16 +247,6 @@ namespace SharpDX.DirectWrite
 
         internal TextState State => states.TryGetValue(NativePointer, out var state) ? state : throw new ObjectDisposedException(GetType().Name);
 
-        public string FontFamilyName => State.Format.Family;
-
-        public float FontSize => State.Format.Size;
-
-        public FontWeight FontWeight => State.Format.Weight;
-
-        public FontStyle FontStyle => State.Format.Style;
-
-        public FontStretch FontStretch => State.Format.Stretch;
-
         public TextAlignment TextAlignment { get => State.TextAlignment; set => State.Change(s => s.TextAlignment = value); }
 
         public ParagraphAlignment ParagraphAlignment { get => State.ParagraphAlignment; set => State.Change(s => s.ParagraphAlignment = value); }
@@ -291,10 +281,6 @@ namespace SharpDX.DirectWrite
             : base(nativePointer)
         {
         }
-
-        public float MaxWidth { get => State.MaxWidth; set => State.Change(s => s.MaxWidth = value); }
-
-        public float MaxHeight { get => State.MaxHeight; set => State.Change(s => s.MaxHeight = value); }
 
         public void SetFontFamilyName(string fontFamilyName, TextRange textRange) => State.SetRange(textRange, f => f with { Family = fontFamilyName });
 
