@@ -184,16 +184,6 @@ namespace SharpDX.DirectWrite
 
         internal SixLabors.Fonts.FontMetrics Metrics => Family.TryGetMetrics(Style, out var metrics) ? metrics : throw new InvalidOperationException($"{Family.Name} has no {Style} face.");
 
-        /// <summary>The kerning between two glyphs of the face at the size, as its kerning pairs give it.</summary>
-        internal float Kerning(ushort firstGlyph, int firstCodePoint, ushort secondGlyph, int secondCodePoint, float size)
-        {
-            var font = Family.CreateFont(size, Style);
-            SixLabors.Fonts.Glyph? Find(ushort glyphId, int codePoint) => font.TryGetGlyphs(new SixLabors.Fonts.Unicode.CodePoint(codePoint), out var glyphs)
-                ? glyphs.Where(g => g.GlyphMetrics.GlyphId == glyphId).Cast<SixLabors.Fonts.Glyph?>().FirstOrDefault()
-                : null;
-            return Find(firstGlyph, firstCodePoint) is { } first && Find(secondGlyph, secondCodePoint) is { } second && font.TryGetKerningOffset(first, second, 72, out var offset) ? offset.X : 0;
-        }
-
         /// <summary>The horizontal extent of the glyph's ink relative to its pen position; null without ink.</summary>
         internal (float Left, float Right)? InkExtent(ushort glyphId, float size)
             => outlines.TryGetValue(glyphId, out var outline) && !float.IsNaN(outline.Left) ? (outline.Left * size, outline.Right * size) : null;

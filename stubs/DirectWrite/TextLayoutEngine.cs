@@ -252,8 +252,9 @@ namespace SharpDX.DirectWrite
                 throw new SharpDXException(new Result(unchecked((int)0x8898500B)), "A horizontal reading direction needs a vertical flow direction.");
             var text = state.Text;
             var graphemes = 0;
-            for (int i = 0; i < text.Length; i += StringInfo.GetNextTextElementLength(text, i), graphemes++)
+            for (int i = 0, length; i < text.Length; i += length, graphemes++)
             {
+                length = StringInfo.GetNextTextElementLength(text, i);
                 var format = state.FormatAt(i);
                 if (runs.Count == 0 || runs[^1].Format != format)
                 {
@@ -261,7 +262,7 @@ namespace SharpDX.DirectWrite
                     runs.Add(new FormattedRun { Format = format, Face = face, Font = face.Family.CreateFont(format.Size, face.Style), Start = graphemes, TextStart = i });
                 }
                 runs[^1].End = graphemes + 1;
-                runs[^1].TextEnd = i + StringInfo.GetNextTextElementLength(text, i);
+                runs[^1].TextEnd = i + length;
             }
             var glyphs = Render(text, runs, null);
             foreach (var run in runs.Where(r => r.Format.Features?.Any(f => f.Parameter != 0) == true))
@@ -273,7 +274,7 @@ namespace SharpDX.DirectWrite
                 {
                     var (glyph, next) = (line.Glyphs[i], line.Glyphs[i + 1]);
                     if (glyph.Run == next.Run && glyph.Run.Format.PairKerning)
-                        glyph.Kerning = glyph.Run.Face.Kerning(glyph.GlyphId, glyph.CodePoint, next.GlyphId, next.CodePoint, glyph.Size);
+                        glyph.Kerning = Kerning(glyph.Run.Font, glyph, next);
                 }
                 Reorder(line);
             }
@@ -361,6 +362,15 @@ namespace SharpDX.DirectWrite
                 shaped[0].Offset = glyphs[first].Offset;
             glyphs.RemoveRange(first, count);
             glyphs.InsertRange(first, shaped);
+        }
+
+        /// <summary>The kerning between two glyphs of a run's font, as its kerning pairs give it.</summary>
+        static float Kerning(Font font, PlacedGlyph first, PlacedGlyph second)
+        {
+            Glyph? Find(PlacedGlyph glyph) => font.TryGetGlyphs(new CodePoint(glyph.CodePoint), out var glyphs)
+                ? glyphs.Where(g => g.GlyphMetrics.GlyphId == glyph.GlyphId).Cast<Glyph?>().FirstOrDefault()
+                : null;
+            return Find(first) is { } a && Find(second) is { } b && font.TryGetKerningOffset(a, b, 72, out var offset) ? offset.X : 0;
         }
 
         static int NewlineLengthAt(string text, int i) => text[i] switch
