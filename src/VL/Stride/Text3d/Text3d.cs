@@ -37,7 +37,7 @@ namespace VL.Stride.Text3d
         }
 
         /// <summary>The mesh of the text, with its buffers on the given device.</summary>
-        public Mesh Upddate(GraphicsDevice graphicsDevice, GraphicsContext graphicsContext)
+        public Mesh Update(GraphicsDevice graphicsDevice, GraphicsContext graphicsContext)
         {
             var services = new ServiceRegistry();
             services.AddService(graphicsDevice);

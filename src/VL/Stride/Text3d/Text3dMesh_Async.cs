@@ -140,7 +140,7 @@ namespace VL.Stride.Text3d
                         var graphicsDeviceNode = state.GraphicsDevice.Update(out GraphicsDevice graphicsDevice);
                         var graphicsContextNode = state.GraphicsContext.Update(out GraphicsContext graphicsContext);
 
-                        var output = text3d.Upddate(graphicsDevice, graphicsContext);
+                        var output = text3d.Update(graphicsDevice, graphicsContext);
 
                         if (__GetContext__().IsImmutable)
                         {

@@ -139,8 +139,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             if (Enabled)
             {
                 // A new Typography object is built on every enabled call, from whatever Factory
-                // was last set.
-                Typography typography = new Typography(Factory);
+                // was last set, and released once the layout holds it.
+                using Typography typography = new Typography(Factory);
                 // FeatureParameter is static and shared by all instances, with a default of 1.
                 FontFeature feature = new FontFeature(FontFeatureTag, FeatureParameter);
                 typography.AddFontFeature(feature);
