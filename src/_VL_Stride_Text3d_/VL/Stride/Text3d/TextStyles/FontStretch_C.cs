@@ -15,7 +15,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
     [System.Serializable()]
     [global::VL.AppServices.CompilerServices.ElementAttribute(TracingId = 470341u, DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "S7kRbuYp8fcXJ6VPAwG3cU", Name = "FontStretch")]
     [global::VL.Core.CompilerServices.NameAttribute("FontStretch")]
-    [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+    [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
     public sealed class FontStretch_C : global::VL.Core.PatchedObject<FontStretch_C>, IDisposable, global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.ITextStyle_I
     {
         public FontStretch_C() {}
@@ -78,7 +78,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [System.ThreadStatic]
         public static FontStretch_C __instanceBeingConstructed__;
         
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "QwOSKlRwfR6OP7yypFn5zv", Name = "Create")]
         [global::VL.Core.CompilerServices.CreateNewAttribute()]
@@ -95,7 +95,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         }
             
         
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)12)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal | global::VL.Core.SymbolSmell.Hidden)]
         
         
         [global::VL.AppServices.CompilerServices.ElementAttribute(Name = "CreateDefault")]
@@ -128,7 +128,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.Core.CompilerServices.NameAttribute("SetRange")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "N4a8ikOtlE8Ot6EqABhHtI", Name = "SetRange")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontStretch_C SetRange_
         (
             int Start_Position_In,
@@ -231,7 +231,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         
         public global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<global::System.ValueTuple<int, int>, global::System.ValueTuple<global::SharpDX.DirectWrite.TextRange>> __cache_R6Jk1LukX25NhT6bpnKzOF;
         
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         
         
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "MphpZyV2sWnLTNLwWFLN6x", Name = "SetValue")]
@@ -278,7 +278,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.Core.CompilerServices.NameAttribute("SetEnabled")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "OY2ZS3Tp3J3MTq3DvO1gfR", Name = "SetEnabled")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontStretch_C SetEnabled_(
             [global::VL.AppServices.CompilerServices.SerializedDefaultValueAttribute("True", false)]
             bool Enabled_In
@@ -292,7 +292,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.Core.CompilerServices.NameAttribute("Apply")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "EaNC2cRTYF4NqzpF60sPSR", Name = "Apply")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontStretch_C Apply_(
             SharpDX.DirectWrite.TextLayout Input_In
         )
@@ -328,7 +328,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.Core.CompilerServices.NameAttribute("GetIsDirty")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "Nn7ZhMTWz87NKHVD9Jjmzv", Name = "GetIsDirty")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontStretch_C GetIsDirty_(
             out bool IsDirty_Out
         )
@@ -345,7 +345,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.Core.CompilerServices.NameAttribute("Update")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "JMI1O2lCJfkLC2DxNW7wie", Name = "Update")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontStretch_C Update_()
         {
 
@@ -389,14 +389,14 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             return this;
         }
         
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         
         
         [global::VL.AppServices.CompilerServices.ElementAttribute(TracingId = 470385u, DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "MBBhiEu7XejPo2ejOTVeg7", Name = "Cache", IsManaged = true, IsAutoGenerated = true)]
         
         public global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<global::System.ValueTuple<SharpDX.DirectWrite.FontStretch, SharpDX.DirectWrite.TextRange, bool>, global::System.ValueTuple> __cache_MBBhiEu7XejPo2ejOTVeg7;
         
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontStretch_C __Create__(global::VL.Core.NodeContext Node_Context)
         {
             // This guards against stack overflow when construction is deeply nested.
@@ -419,7 +419,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             return this;
         }
             
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)12)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal | global::VL.Core.SymbolSmell.Hidden)]
         public FontStretch_C __CreateDefault__()
         {
             

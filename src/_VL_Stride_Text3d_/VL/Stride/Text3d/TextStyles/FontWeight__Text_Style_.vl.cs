@@ -3,7 +3,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
     [System.Serializable]
     [global::VL.AppServices.CompilerServices.ElementAttribute(TracingId = 470571u, DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "FwfL6qXmJMCDkPCG2wZ3w0", Name = "FontWeight")]
     [global::VL.Core.CompilerServices.NameAttribute("FontWeight")]
-    [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+    [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
     public sealed class FontWeight_C : global::VL.Core.PatchedObject<FontWeight_C>, ITextStyle_I, global::VL.Core.IVLObject, System.IDisposable
     {
         /// <summary>
@@ -44,7 +44,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.Core.CompilerServices.CreateNewAttribute]
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "UbyaS3AIxItL6FUZyO3g35", Name = "Create")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public static global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.FontWeight_C Create(global::VL.Core.NodeContext Node_Context)
         {
             // The context is marked mutable, so the caches update in place rather than being
@@ -57,7 +57,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.Core.CompilerServices.CreateDefaultAttribute]
         [global::VL.AppServices.CompilerServices.ElementAttribute(Name = "CreateDefault")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)12)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal | global::VL.Core.SymbolSmell.Hidden)]
         public static global::_VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles.FontWeight_C CreateDefault()
         {
             // This reentrency check is required cause we're executing default constructors on fields
@@ -86,7 +86,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "Sxkkdl8rKQ4PDOfszogYiu", Name = "SetRange")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.Core.CompilerServices.NameAttribute("SetRange")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontWeight_C SetRange_(int Start_Position_In, int Length_In)
         {
             global::VL.Core.NodeContext node_Context = this.__GetContext__();
@@ -129,7 +129,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         /// <param name="Font_Weight_In">Font weight in which the characters shall be rendered.</param>
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "UbMdXeS8SBDLdtWkWUsFVL", Name = "SetValue")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontWeight_C SetValue(global::SharpDX.DirectWrite.FontWeight Font_Weight_In)
         {
             FontWeight = Font_Weight_In;
@@ -143,7 +143,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "KhbY0Zqu0rANOjcscyQ3Bm", Name = "SetEnabled")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.Core.CompilerServices.NameAttribute("SetEnabled")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontWeight_C SetEnabled_([global::VL.AppServices.CompilerServices.SerializedDefaultValueAttribute("True", false)] bool Enabled_In)
         {
             Enabled = Enabled_In;
@@ -157,7 +157,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "SIqxMmX1jRdOMpl9k4GfX2", Name = "Apply")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.Core.CompilerServices.NameAttribute("Apply")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontWeight_C Apply_(global::SharpDX.DirectWrite.TextLayout Input_In)
         {
             // Weight and range are read into locals before the call, so the layout receives the
@@ -178,7 +178,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "BgOKd5caX5RONJ0jncFHtR", Name = "GetIsDirty")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.Core.CompilerServices.NameAttribute("GetIsDirty")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontWeight_C GetIsDirty_(out bool IsDirty_Out)
         {
             // This only reads the flag set by Update; calling it does not clear or recompute the
@@ -194,7 +194,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", PersistentId = "JDNCATjsE9AOYKMQ7dkdJk", Name = "Update")]
         [global::VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         [global::VL.Core.CompilerServices.NameAttribute("Update")]
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontWeight_C Update_()
         {
             global::VL.Core.NodeContext node_Context = this.__GetContext__();
@@ -236,7 +236,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         /// <summary>
         /// Called after the constructor finished to assign all instance fields.
         /// </summary>
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
         public FontWeight_C __Create__(global::VL.Core.NodeContext Node_Context)
         {
             // Guards against stack overflow when creating nested instances recurses deeply.
@@ -260,7 +260,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         /// <summary>
         /// Called after the constructor finished to assign all instance fields to the default value.
         /// </summary>
-        [global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)12)]
+        [global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal | global::VL.Core.SymbolSmell.Hidden)]
         public FontWeight_C __CreateDefault__()
         {
             this.FontWeight = _VL_Stride_Text3d_.VL.Stride.Text3d.Enums.FontWeight._Operations_.CreateDefault();

@@ -15,7 +15,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.Enums.FontFeatureTag
 		[global::VL.Core.CompilerServices.CreateDefaultAttribute]
 		[global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", Name = "CreateDefault", PersistentId = "AUEyq5m3u34MCymlxLe1A8")]
 		[global::VL.Core.CompilerServices.ShowCategoryAttribute(false)]
-		[global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+		[global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
 		public static global::SharpDX.DirectWrite.FontFeatureTag CreateDefault()
 		{
 			return __slot_N2o19A8JTTiMbex93pRdCU;

@@ -15,7 +15,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.Enums.VerticalGlyphOrientation
 		[global::VL.Core.CompilerServices.CreateDefaultAttribute]
 		[global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "CZ8gAr2NmdROSWWoz2vu5O", Name = "CreateDefault", PersistentId = "A2jThDiAfqZMt4XGO2W3Dc")]
 		[global::VL.Core.CompilerServices.ShowCategoryAttribute(false)]
-		[global::VL.Core.CompilerServices.SmellAttribute((global::VL.Core.SymbolSmell)4)]
+		[global::VL.Core.CompilerServices.SmellAttribute(global::VL.Core.SymbolSmell.Internal)]
 		public static global::SharpDX.DirectWrite.VerticalGlyphOrientation CreateDefault()
 		{
 			return __slot_Nd37eUk6CV5LM1VOB7nDp7;
