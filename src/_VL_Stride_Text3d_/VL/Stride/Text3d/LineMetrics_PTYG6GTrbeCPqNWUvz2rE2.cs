@@ -78,7 +78,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 					state = new __Bwsy3utIqUyNukx8c9ro4y();
 				}
 				var Line_Metrics = Text_Layout.GetLineMetrics();
-				bool hadInputChanged = false;
+				bool disposeOutputs = false;
 				var cache1 = state.__cache_Fo6ihjEiyKEPCW5KzlRfyF;
 				if (cache1 is null)
 				{
@@ -89,7 +89,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 				var lazyTuple = cache1.Outputs;
 				if (Force_Update_In || cache1.InputsChanged(input1))
 				{
-					if (hadInputChanged)
+					if (disposeOutputs)
 					{
 						cache1.DisposeOutputs();
 					}
@@ -167,11 +167,11 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 						state1.__cp_NEoSnms1ta1LosNXwLGq01 = outputs1.Item6;
 					}
 					lazyTuple = new System.ValueTuple<global::VL.Lib.Collections.Spread<float>, global::VL.Lib.Collections.Spread<float>, global::VL.Lib.Collections.Spread<bool>, global::VL.Lib.Collections.Spread<int>, global::VL.Lib.Collections.Spread<int>, global::VL.Lib.Collections.Spread<int>>(outputs1.Item1, outputs1.Item2, outputs1.Item3, outputs1.Item4, outputs1.Item5, outputs1.Item6);
-					cache1 = cache1.Update(input1, _context.IsImmutable, hadInputChanged, state1, lazyTuple);
+					cache1 = cache1.Update(input1, _context.IsImmutable, disposeOutputs, state1, lazyTuple);
 				}
 				else
 				{
-					cache1.Update(input1, _context.IsImmutable, hadInputChanged);
+					cache1.Update(input1, _context.IsImmutable, disposeOutputs);
 				}
 				
 				var LazyOutput = lazyTuple;

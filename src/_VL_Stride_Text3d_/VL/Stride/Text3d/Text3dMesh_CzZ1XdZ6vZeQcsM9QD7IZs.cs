@@ -84,24 +84,23 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         public Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs Update([global::VL.AppServices.CompilerServices.SerializedDefaultValue("fenrolio", false)] string Text_In, [global::VL.AppServices.CompilerServices.SerializedDefaultValue("Arial", false)] global::VL.Lib.Text.FontList Font_In, [global::VL.AppServices.CompilerServices.SerializedDefaultValue("32", false)] int FontSize_In, SharpDX.DirectWrite.TextAlignment Text_Alignment_In, SharpDX.DirectWrite.ParagraphAlignment Paragraph_Alignment_In, [global::VL.AppServices.CompilerServices.SerializedDefaultValue("1", false)] float Extrude_Amount_In, out global::Stride.Rendering.Mesh Result_Out)
         {
             var subject = Text3d;
-            var psrval = __p_B4APXuhLFJqUwjR2f9EzBM.Update(subject, Text_In, Font_In, FontSize_In, Text_Alignment_In, Paragraph_Alignment_In, Extrude_Amount_In, out var Model_Out);
+            var applyTextSettingsAndCreateModel = __p_B4APXuhLFJqUwjR2f9EzBM.Update(subject, Text_In, Font_In, FontSize_In, Text_Alignment_In, Paragraph_Alignment_In, Extrude_Amount_In, out var Model_Out);
             var seq = Model_Out.Meshes;
-            var psrval_3 = default(global::Stride.Rendering.Mesh);
+            var defaultMesh = default(global::Stride.Rendering.Mesh);
             // Only the first mesh of the model is output; an empty mesh list yields the default,
             // so Result_Out is null when the model produced no meshes.
-            _VL_Collections_.Collections.Sequence._Operations_.FirstOrDefault(seq, psrval_3, out var OutSeq, out var Out);
-            var Mesh_Out = Out;
-            Result_Out = Mesh_Out;
+            _VL_Collections_.Collections.Sequence._Operations_.FirstOrDefault(seq, defaultMesh, out var OutSeq, out var Out);
+            Result_Out = Out;
             if (__GetContext__().IsImmutable)
             {
                 // In immutable contexts the node is copied only when the inner node returned a
                 // different instance; an unchanged inner node keeps this instance so callers can
                 // detect no change by reference.
-                return System.Collections.Generic.EqualityComparer<ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt>.Default.Equals(psrval, __p_B4APXuhLFJqUwjR2f9EzBM) ? this : new Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs(this) { __p_B4APXuhLFJqUwjR2f9EzBM = psrval };
+                return System.Collections.Generic.EqualityComparer<ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt>.Default.Equals(applyTextSettingsAndCreateModel, __p_B4APXuhLFJqUwjR2f9EzBM) ? this : new Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs(this) { __p_B4APXuhLFJqUwjR2f9EzBM = applyTextSettingsAndCreateModel };
             }
             else
             {
-                __p_B4APXuhLFJqUwjR2f9EzBM = psrval;
+                __p_B4APXuhLFJqUwjR2f9EzBM = applyTextSettingsAndCreateModel;
                 return this;
             }
         }

@@ -91,28 +91,28 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public FontFamily_C SetRange_(global::System.Int32 Start_Position_In, global::System.Int32 Length_In)
         {
             var context = __GetContext__();
-            var isCached = __slot_QdZFnSDuHJ8MEgPpN2GNec;
-            var cacheIndex = 0;
+            var disposeOutputs = __slot_QdZFnSDuHJ8MEgPpN2GNec;
+            var forceUpdate = 0;
             var localOutput = __cache_BsfHtSuNyrfN03NEEuJm1G ??= new CacheManager<(global::System.Int32, global::System.Int32), global::System.ValueTuple<global::SharpDX.DirectWrite.TextRange>>(global::System.ValueTuple.Create(default(global::SharpDX.DirectWrite.TextRange)));
             var localInput = (Start_Position_In, Length_In);
             var Style_Out = localOutput.Outputs;
-            // cacheIndex is always 0, so the clamped TextRange is rebuilt only when
+            // forceUpdate is always 0, so the clamped TextRange is rebuilt only when
             // Start_Position_In or Length_In differ from the previous call. Otherwise the cached
             // range is reused.
-            if (cacheIndex > 0 || localOutput.InputsChanged(localInput))
+            if (forceUpdate > 0 || localOutput.InputsChanged(localInput))
             {
-                if (isCached) localOutput.DisposeOutputs();
+                if (disposeOutputs) localOutput.DisposeOutputs();
                 // Clamping both values at zero keeps negative pins from producing a negative
                 // range. For example, (-3, 5) becomes start 0, length 5, and (4, -1) becomes start
                 // 4, length 0.
-                var maxRes = global::System.Math.Max(0, Start_Position_In);
-                var maxRes1 = global::System.Math.Max(0, Length_In);
-                Style_Out = global::System.ValueTuple.Create(new global::SharpDX.DirectWrite.TextRange(maxRes, maxRes1));
-                localOutput = localOutput.Update(localInput, context.IsImmutable, isCached, null, Style_Out);
+                var startPosition = global::System.Math.Max(0, Start_Position_In);
+                var length = global::System.Math.Max(0, Length_In);
+                Style_Out = global::System.ValueTuple.Create(new global::SharpDX.DirectWrite.TextRange(startPosition, length));
+                localOutput = localOutput.Update(localInput, context.IsImmutable, disposeOutputs, null, Style_Out);
             }
             else
             {
-                localOutput.Update(localInput, context.IsImmutable, isCached);
+                localOutput.Update(localInput, context.IsImmutable, disposeOutputs);
             }
             var range = Style_Out.Item1;
             // The cache reference is stored back because Update may return a different manager
@@ -214,10 +214,10 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var Enabled_In = Enabled;
             var Font_Family_In = Font;
             var Properties_In = TextRange;
-            var cacheIndex = 0;
-            // isCached is false here, so the DisposeOutputs call below never runs. That costs
+            var forceUpdate = 0;
+            // disposeOutputs is false here, so the DisposeOutputs call below never runs. That costs
             // nothing, because the cached output is an empty tuple with nothing to dispose.
-            var isCached = false;
+            var disposeOutputs = false;
             var localOutput = __cache_D7SJ5Nc9T1mQO8YQLJc1oU ??= new CacheManager<(global::System.String, global::SharpDX.DirectWrite.TextRange, global::System.Boolean), global::System.ValueTuple>(global::System.ValueTuple.Create());
             var localInput = (Font_Family_In, Properties_In, Enabled_In);
 
@@ -225,16 +225,16 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             // Update_ always builds a fresh cache keyed on the current Font, TextRange and
             // Enabled. hasChanged is true on the first call after creation and afterwards whenever
             // any of the three differs from the previous call. It becomes IsDirty.
-            var hasChanged = cacheIndex > 0 || localOutput.InputsChanged(localInput);
+            var hasChanged = forceUpdate > 0 || localOutput.InputsChanged(localInput);
             if (hasChanged)
             {
-                if (isCached) localOutput.DisposeOutputs();
+                if (disposeOutputs) localOutput.DisposeOutputs();
                 result = global::System.ValueTuple.Create();
-                localOutput = localOutput.Update(localInput, context.IsImmutable, isCached, null, result);
+                localOutput = localOutput.Update(localInput, context.IsImmutable, disposeOutputs, null, result);
             }
             else
             {
-                localOutput.Update(localInput, context.IsImmutable, isCached);
+                localOutput.Update(localInput, context.IsImmutable, disposeOutputs);
             }
 
             __cache_D7SJ5Nc9T1mQO8YQLJc1oU = localOutput;

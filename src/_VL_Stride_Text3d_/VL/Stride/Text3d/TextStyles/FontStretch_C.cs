@@ -139,7 +139,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var nc = this.__GetContext__();
             var dispose = __slot_JI4C1VSoIPCMbDcGEYEKNJ;
             
-            var vvvit = 0;
+            var forceUpdate = 0;
             // The cache is created with a default TextRange as its initial output. Unlike Update_,
             // it is not stored in the field until the end of the method.
             var __cache_R6Jk1LukX25NhT6bpnKzOF = this.__cache_R6Jk1LukX25NhT6bpnKzOF ?? new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<global::System.ValueTuple<int, int>, global::System.ValueTuple<global::SharpDX.DirectWrite.TextRange>>(
@@ -149,7 +149,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var __result__R6Jk1LukX25NhT6bpnKzOF = __cache_R6Jk1LukX25NhT6bpnKzOF.Outputs;
             // The range is rebuilt only when the input pair differs from the one the cache holds.
             // Otherwise the cached TextRange is reused unchanged.
-            if (vvvit != 0 || __cache_R6Jk1LukX25NhT6bpnKzOF.InputsChanged(__inputs__R6Jk1LukX25NhT6bpnKzOF))
+            if (forceUpdate != 0 || __cache_R6Jk1LukX25NhT6bpnKzOF.InputsChanged(__inputs__R6Jk1LukX25NhT6bpnKzOF))
             {
                 // dispose comes from __slot_JI4C1VSoIPCMbDcGEYEKNJ, which starts as true. Since it
                 // is a public static, changing it affects every instance.
@@ -336,9 +336,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         
         // This only reads the flag. It does not recompute it, so the value is whatever the last
         // Update_ left.
-        var Out_Bool_5DtHg3 = IsDirty;
-        
-        IsDirty_Out = Out_Bool_5DtHg3;
+        IsDirty_Out = IsDirty;
         return this;
         }
         
@@ -354,7 +352,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var FontStretch = this.FontStretch;
             var TextRange = this.TextRange;
             
-            var vvvit = 0;
+            var forceUpdate = 0;
             // dispose is false here, so the cached outputs are never disposed on change. They are
             // an empty tuple anyway.
             var dispose = false;
@@ -367,7 +365,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var __inputs__MBBhiEu7XejPo2ejOTVeg7 = global::System.ValueTuple.Create(FontStretch, TextRange, Enabled);
         
             var __result__MBBhiEu7XejPo2ejOTVeg7 = __cache_MBBhiEu7XejPo2ejOTVeg7.Outputs;
-            var changed = vvvit != 0 || __cache_MBBhiEu7XejPo2ejOTVeg7.InputsChanged(__inputs__MBBhiEu7XejPo2ejOTVeg7);
+            var changed = forceUpdate != 0 || __cache_MBBhiEu7XejPo2ejOTVeg7.InputsChanged(__inputs__MBBhiEu7XejPo2ejOTVeg7);
             if (changed)
             {
                 if (dispose)

@@ -94,8 +94,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 		{
 			// Declare locals and state variables
 			global::VL.Core.NodeContext Node_Context = base.__GetContext__();
-			bool _compute = __slot_Jj2zZnH38f7LOBIMfYopEc;
-			int _forceRecompute = 0;
+			bool disposeOutputs = __slot_Jj2zZnH38f7LOBIMfYopEc;
+			int forceUpdate = 0;
 			global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<System.Int32, System.Int32>, System.ValueTuple<SharpDX.DirectWrite.TextRange>> __cache_RxE05g2aSNCNGI4v8gl5R6 = this.__cache_RxE05g2aSNCNGI4v8gl5R6;
 			if (__cache_RxE05g2aSNCNGI4v8gl5R6 == null) {
 				// The first call has no cached result yet, so the cache is seeded with an empty
@@ -110,9 +110,9 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 			SharpDX.DirectWrite.TextRange TextRange_Out = default(SharpDX.DirectWrite.TextRange);
 			
 			// XForm test and compute
-			if (_forceRecompute != 0 || __cache_RxE05g2aSNCNGI4v8gl5R6.InputsChanged(__inputs_RxE05g2aSNCNGI4v8gl5R6))
+			if (forceUpdate != 0 || __cache_RxE05g2aSNCNGI4v8gl5R6.InputsChanged(__inputs_RxE05g2aSNCNGI4v8gl5R6))
 			{
-				if (_compute)
+				if (disposeOutputs)
 				   __cache_RxE05g2aSNCNGI4v8gl5R6.DisposeOutputs();
 				System.Int32 __resultValue_8877068;
 				// Clips the start to zero. For example, start -3 and length 5 give TextRange(0,
@@ -122,9 +122,9 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 				 _CoreLibBasics_.Math.Ranges.Generic._Operations_.Max<System.Int32, __AdaptiveImplementations__CZ8gAr2NmdROSWWoz2vu5O>(0,Length_In,out __resultValue_1842194);
 				System.ValueTuple<SharpDX.DirectWrite.TextRange> __outputValues_RxE05g2aSNCNGI4v8gl5R6 = System.ValueTuple.Create<SharpDX.DirectWrite.TextRange>(new SharpDX.DirectWrite.TextRange(__resultValue_8877068,__resultValue_1842194));
 				__outputs_RxE05g2aSNCNGI4v8gl5R6 = __outputValues_RxE05g2aSNCNGI4v8gl5R6;
-				__cache_RxE05g2aSNCNGI4v8gl5R6 = __cache_RxE05g2aSNCNGI4v8gl5R6.Update(__inputs_RxE05g2aSNCNGI4v8gl5R6, Node_Context.IsImmutable, _compute, null, __outputValues_RxE05g2aSNCNGI4v8gl5R6);
+				__cache_RxE05g2aSNCNGI4v8gl5R6 = __cache_RxE05g2aSNCNGI4v8gl5R6.Update(__inputs_RxE05g2aSNCNGI4v8gl5R6, Node_Context.IsImmutable, disposeOutputs, null, __outputValues_RxE05g2aSNCNGI4v8gl5R6);
 			} else {
-				__cache_RxE05g2aSNCNGI4v8gl5R6.Update(__inputs_RxE05g2aSNCNGI4v8gl5R6,Node_Context.IsImmutable,_compute);
+				__cache_RxE05g2aSNCNGI4v8gl5R6.Update(__inputs_RxE05g2aSNCNGI4v8gl5R6,Node_Context.IsImmutable,disposeOutputs);
 			}
 
 			TextRange_Out = __outputs_RxE05g2aSNCNGI4v8gl5R6.Item1;
@@ -210,10 +210,10 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 			// Inputs are read from the fields, so SetValue, SetRange and SetEnabled take effect on
 			// dirtiness only at the next Update.
 			SharpDX.DirectWrite.TextRange TextRange_In = TextRange;
-			int _forceRecompute = 0;
-			// Update only tracks changes and produces no outputs, so _compute stays false and no
+			int forceUpdate = 0;
+			// Update only tracks changes and produces no outputs, so disposeOutputs stays false and no
 			// outputs are disposed.
-			bool _compute = false;
+			bool disposeOutputs = false;
 			global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<SharpDX.DirectWrite.FontStyle, SharpDX.DirectWrite.TextRange, System.Boolean>, System.ValueTuple> __cache_MNDp9VGYlpBOAVhgOD2g7I = this.__cache_MNDp9VGYlpBOAVhgOD2g7I;
 			if (__cache_MNDp9VGYlpBOAVhgOD2g7I == null) {
 				__cache_MNDp9VGYlpBOAVhgOD2g7I = new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<SharpDX.DirectWrite.FontStyle,SharpDX.DirectWrite.TextRange,System.Boolean>,System.ValueTuple>(System.ValueTuple.Create());
@@ -225,15 +225,15 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 			System.Boolean IsdirtyOut = false;
 			
 			// XForm test and compute
-			IsdirtyOut = _forceRecompute != 0 || __cache_MNDp9VGYlpBOAVhgOD2g7I.InputsChanged(__inputs_MNDp9VGYlpBOAVhgOD2g7I);
+			IsdirtyOut = forceUpdate != 0 || __cache_MNDp9VGYlpBOAVhgOD2g7I.InputsChanged(__inputs_MNDp9VGYlpBOAVhgOD2g7I);
 			if (IsdirtyOut)
 			{ 
-				if (_compute)
+				if (disposeOutputs)
 				   __cache_MNDp9VGYlpBOAVhgOD2g7I.DisposeOutputs();
 				__outputs_MNDp9VGYlpBOAVhgOD2g7I = System.ValueTuple.Create();
-				__cache_MNDp9VGYlpBOAVhgOD2g7I = __cache_MNDp9VGYlpBOAVhgOD2g7I.Update(__inputs_MNDp9VGYlpBOAVhgOD2g7I, Node_Context.IsImmutable, _compute, null, __outputs_MNDp9VGYlpBOAVhgOD2g7I);
+				__cache_MNDp9VGYlpBOAVhgOD2g7I = __cache_MNDp9VGYlpBOAVhgOD2g7I.Update(__inputs_MNDp9VGYlpBOAVhgOD2g7I, Node_Context.IsImmutable, disposeOutputs, null, __outputs_MNDp9VGYlpBOAVhgOD2g7I);
 			} else {
-				__cache_MNDp9VGYlpBOAVhgOD2g7I.Update(__inputs_MNDp9VGYlpBOAVhgOD2g7I,Node_Context.IsImmutable,_compute);
+				__cache_MNDp9VGYlpBOAVhgOD2g7I.Update(__inputs_MNDp9VGYlpBOAVhgOD2g7I,Node_Context.IsImmutable,disposeOutputs);
 			}
 
 			

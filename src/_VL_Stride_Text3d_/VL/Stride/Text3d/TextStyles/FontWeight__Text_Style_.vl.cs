@@ -90,19 +90,19 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public FontWeight_C SetRange_(int Start_Position_In, int Length_In)
         {
             global::VL.Core.NodeContext node_Context = this.__GetContext__();
-            bool reevaluate_E5cUvBBLuJLOB9Ahtmrq26 = __slot_ERLZ9CcuJaGOnxEydfAXPh;
-            int cacheVersion_E5cUvBBLuJLOB9Ahtmrq26 = 0;
+            bool disposeOutputs = __slot_ERLZ9CcuJaGOnxEydfAXPh;
+            int forceUpdate = 0;
             var __cache__ = this.__cache_E5cUvBBLuJLOB9Ahtmrq26 ?? (this.__cache_E5cUvBBLuJLOB9Ahtmrq26 = new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<(int StartPosition_In, int Length_In), System.ValueTuple<global::SharpDX.DirectWrite.TextRange>>(System.ValueTuple.Create(default(global::SharpDX.DirectWrite.TextRange))));
             var functionInputs_E5cUvBBLuJLOB9Ahtmrq26 = (StartPosition_In: Start_Position_In, Length_In: Length_In);
             var functionOutputs_E5cUvBBLuJLOB9Ahtmrq26 = __cache__.Outputs;
             // The range is rebuilt only when start or length differ from the previous call;
             // otherwise the cached range from the last change is reused and still assigned to
             // TextRange below.
-            if (cacheVersion_E5cUvBBLuJLOB9Ahtmrq26 != 0 || __cache__.InputsChanged(functionInputs_E5cUvBBLuJLOB9Ahtmrq26))
+            if (forceUpdate != 0 || __cache__.InputsChanged(functionInputs_E5cUvBBLuJLOB9Ahtmrq26))
             {
                 // The slot is a static flag initialised to true, so outputs held by the cache are
                 // released before the new range is stored.
-                if (reevaluate_E5cUvBBLuJLOB9Ahtmrq26)
+                if (disposeOutputs)
                     __cache__.DisposeOutputs();
                 // Negative inputs are clamped to zero before building the range, so a start of -3
                 // and a length of 5 become a range starting at 0 with length 5, and a length of -2
@@ -112,10 +112,10 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
                 functionOutputs_E5cUvBBLuJLOB9Ahtmrq26 = System.ValueTuple.Create(new global::SharpDX.DirectWrite.TextRange(Max_Output, Max_1_Output));
                 // Update may return a different cache instance, so the field is reassigned to keep
                 // later calls comparing against the latest inputs.
-                this.__cache_E5cUvBBLuJLOB9Ahtmrq26 = __cache__.Update(functionInputs_E5cUvBBLuJLOB9Ahtmrq26, node_Context.IsImmutable, reevaluate_E5cUvBBLuJLOB9Ahtmrq26, null, functionOutputs_E5cUvBBLuJLOB9Ahtmrq26);
+                this.__cache_E5cUvBBLuJLOB9Ahtmrq26 = __cache__.Update(functionInputs_E5cUvBBLuJLOB9Ahtmrq26, node_Context.IsImmutable, disposeOutputs, null, functionOutputs_E5cUvBBLuJLOB9Ahtmrq26);
             }
             else
-                __cache__.Update(functionInputs_E5cUvBBLuJLOB9Ahtmrq26, node_Context.IsImmutable, reevaluate_E5cUvBBLuJLOB9Ahtmrq26);
+                __cache__.Update(functionInputs_E5cUvBBLuJLOB9Ahtmrq26, node_Context.IsImmutable, disposeOutputs);
             var Range_Out = functionOutputs_E5cUvBBLuJLOB9Ahtmrq26.Item1;
             // Only the stored field changes here; IsDirty is not touched, so the new range is
             // reported as a change only after the next Update call.
@@ -201,8 +201,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var Enabled = this.Enabled;
             var FontWeight = this.FontWeight;
             var TextRange = this.TextRange;
-            int cacheVersion_G4OhsgU2uSgLqUxsWPl0ql = 0;
-            bool reevaluate_G4OhsgU2uSgLqUxsWPl0ql = false;
+            int forceUpdate = 0;
+            bool disposeOutputs = false;
             var __cache__ = this.__cache_G4OhsgU2uSgLqUxsWPl0ql ?? (this.__cache_G4OhsgU2uSgLqUxsWPl0ql = new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<(global::SharpDX.DirectWrite.FontWeight FontWeight_In, global::SharpDX.DirectWrite.TextRange TextRange_In, bool Enabled_In), System.ValueTuple>(System.ValueTuple.Create()));
             // All three settings that affect Apply are compared together; the cache has no outputs
             // of its own and only serves as a change detector.
@@ -212,20 +212,20 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             // IsDirty becomes true only when weight, range or enabled state differ from those seen
             // at the previous Update, so a caller polling GetIsDirty after each Update sees true
             // once per change and false again on the next unchanged frame.
-            if (cacheVersion_G4OhsgU2uSgLqUxsWPl0ql != 0 || __cache__.InputsChanged(functionInputs_G4OhsgU2uSgLqUxsWPl0ql))
+            if (forceUpdate != 0 || __cache__.InputsChanged(functionInputs_G4OhsgU2uSgLqUxsWPl0ql))
             {
                 updated = true;
-                if (reevaluate_G4OhsgU2uSgLqUxsWPl0ql)
+                if (disposeOutputs)
                     __cache__.DisposeOutputs();
                 functionOutputs_G4OhsgU2uSgLqUxsWPl0ql = System.ValueTuple.Create();
-                this.__cache_G4OhsgU2uSgLqUxsWPl0ql = __cache__.Update(functionInputs_G4OhsgU2uSgLqUxsWPl0ql, node_Context.IsImmutable, reevaluate_G4OhsgU2uSgLqUxsWPl0ql, null, functionOutputs_G4OhsgU2uSgLqUxsWPl0ql);
+                this.__cache_G4OhsgU2uSgLqUxsWPl0ql = __cache__.Update(functionInputs_G4OhsgU2uSgLqUxsWPl0ql, node_Context.IsImmutable, disposeOutputs, null, functionOutputs_G4OhsgU2uSgLqUxsWPl0ql);
             }
             else
             {
                 updated = false;
                 // Update still runs on the unchanged path, even though the inputs are equal, so
                 // the cache keeps its state for the next comparison.
-                __cache__.Update(functionInputs_G4OhsgU2uSgLqUxsWPl0ql, node_Context.IsImmutable, reevaluate_G4OhsgU2uSgLqUxsWPl0ql);
+                __cache__.Update(functionInputs_G4OhsgU2uSgLqUxsWPl0ql, node_Context.IsImmutable, disposeOutputs);
             }
             // This overwrites any earlier value, so a change is reported only until the following
             // Update call with unchanged settings.
@@ -358,14 +358,14 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         internal FontWeight_C __WITH__(global::SharpDX.DirectWrite.FontWeight FontWeight, bool Enabled, bool IsDirty, global::SharpDX.DirectWrite.TextRange TextRange, global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<(int StartPosition_In, int Length_In), System.ValueTuple<global::SharpDX.DirectWrite.TextRange>> __cache_E5cUvBBLuJLOB9Ahtmrq26, global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<(global::SharpDX.DirectWrite.FontWeight FontWeight_In, global::SharpDX.DirectWrite.TextRange TextRange_In, bool Enabled_In), System.ValueTuple> __cache_G4OhsgU2uSgLqUxsWPl0ql)
         {
             // No copy is made; the values are written into this instance.
-            var c = (FontWeight_C)this;
-            c.FontWeight = FontWeight;
-            c.Enabled = Enabled;
-            c.IsDirty = IsDirty;
-            c.TextRange = TextRange;
-            c.__cache_E5cUvBBLuJLOB9Ahtmrq26 = __cache_E5cUvBBLuJLOB9Ahtmrq26;
-            c.__cache_G4OhsgU2uSgLqUxsWPl0ql = __cache_G4OhsgU2uSgLqUxsWPl0ql;
-            return c;
+            var result = this;
+            result.FontWeight = FontWeight;
+            result.Enabled = Enabled;
+            result.IsDirty = IsDirty;
+            result.TextRange = TextRange;
+            result.__cache_E5cUvBBLuJLOB9Ahtmrq26 = __cache_E5cUvBBLuJLOB9Ahtmrq26;
+            result.__cache_G4OhsgU2uSgLqUxsWPl0ql = __cache_G4OhsgU2uSgLqUxsWPl0ql;
+            return result;
         }
 
         protected override object __ReadProperty__(string key)

@@ -186,9 +186,9 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         {
 
             var Node_Context = (this.__GetContext__());
-            var SetRange_Disabled_Input = (__slot_MQH8RBxwRmgOv0fYbzp9aR);
+            var disposeOutputs = (__slot_MQH8RBxwRmgOv0fYbzp9aR);
             {
-                var Start_Position = (int)0;
+                var forceUpdate = 0;
                 var __cache_SNRoI2AmrW5OjXs8Jut15L = (this.__cache_SNRoI2AmrW5OjXs8Jut15L);
                 if (__cache_SNRoI2AmrW5OjXs8Jut15L is null)
                 {
@@ -197,15 +197,15 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
                 var __slot_SNRoI2AmrW5OjXs8Jut15L_In = new System.ValueTuple<int, int>(Start_Position_In, Length_In);
                 var __slot_SNRoI2AmrW5OjXs8Jut15L_Out = __cache_SNRoI2AmrW5OjXs8Jut15L.Outputs;
                 var Text_Range__Out = __slot_SNRoI2AmrW5OjXs8Jut15L_Out.Item1;
-                // Start_Position is always 0 here, so the range is rebuilt only when the (start,
+                // forceUpdate is always 0 here, so the range is rebuilt only when the (start,
                 // length) pair differs from the previous call; repeating the same pair reuses the
                 // cached TextRange.
-                if (Start_Position != 0 || __cache_SNRoI2AmrW5OjXs8Jut15L.InputsChanged(__slot_SNRoI2AmrW5OjXs8Jut15L_In))
+                if (forceUpdate != 0 || __cache_SNRoI2AmrW5OjXs8Jut15L.InputsChanged(__slot_SNRoI2AmrW5OjXs8Jut15L_In))
                 {
                     // The slot flag is initialised to true, so the previous cached outputs are
                     // disposed before each rebuild; a TextRange holds no resources, so this only
                     // clears the cache state.
-                    if (SetRange_Disabled_Input)
+                    if (disposeOutputs)
                     {
                         __cache_SNRoI2AmrW5OjXs8Jut15L.DisposeOutputs();
                     }
@@ -218,14 +218,14 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
                     (
                         new global::SharpDX.DirectWrite.TextRange(__cache_SNRoI2AmrW5OjXs8Jut15L_Input_0, __cache_SNRoI2AmrW5OjXs8Jut15L_Input_1)
                     );
-                    __cache_SNRoI2AmrW5OjXs8Jut15L = __cache_SNRoI2AmrW5OjXs8Jut15L.Update(__slot_SNRoI2AmrW5OjXs8Jut15L_In, Node_Context.IsImmutable, SetRange_Disabled_Input, default, __slot_SNRoI2AmrW5OjXs8Jut15L_Out);
+                    __cache_SNRoI2AmrW5OjXs8Jut15L = __cache_SNRoI2AmrW5OjXs8Jut15L.Update(__slot_SNRoI2AmrW5OjXs8Jut15L_In, Node_Context.IsImmutable, disposeOutputs, default, __slot_SNRoI2AmrW5OjXs8Jut15L_Out);
                     Text_Range__Out = __slot_SNRoI2AmrW5OjXs8Jut15L_Out.Item1;
                 }
                 else
                 {
                     // Even when the inputs are unchanged the cache is still updated, so its notion
                     // of the last seen inputs stays in step with the current call.
-                    __cache_SNRoI2AmrW5OjXs8Jut15L.Update(__slot_SNRoI2AmrW5OjXs8Jut15L_In, Node_Context.IsImmutable, SetRange_Disabled_Input);
+                    __cache_SNRoI2AmrW5OjXs8Jut15L.Update(__slot_SNRoI2AmrW5OjXs8Jut15L_In, Node_Context.IsImmutable, disposeOutputs);
                 }
                 this.__cache_SNRoI2AmrW5OjXs8Jut15L = __cache_SNRoI2AmrW5OjXs8Jut15L;
                 // TextRange is written on every call, from either the fresh or the cached range,
@@ -244,10 +244,10 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             // The bool is converted to the interop RawBool that DirectWrite expects; no range or
             // enabled state is touched, so the change is only picked up by the next Update and
             // Apply.
-            var IsPairKerningEnabledslash2B5CD600 = (RawBool)Pait_Kerning_Enabled_In;
+            var isPairKerningEnabled = (RawBool)Pait_Kerning_Enabled_In;
             // PinOperation
             {
-                IsPairKerningEnabled = IsPairKerningEnabledslash2B5CD600;
+                IsPairKerningEnabled = isPairKerningEnabled;
             }
             return this;
         }
@@ -318,7 +318,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var TextRange__In = (TextRange);
             // This flag is constant false, so Changed comes only from the cache comparison and the
             // cache outputs are never disposed on this path.
-            var IsDirty__Disabled_Input = (false);
+            var disposeOutputs = (false);
             {
                 var __cache_MI1rju82Xy6N8l7HOPADuW = (this.__cache_MI1rju82Xy6N8l7HOPADuW);
                 if (__cache_MI1rju82Xy6N8l7HOPADuW is null)
@@ -333,19 +333,19 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
                 // The change test covers the kerning switch, the range and the enabled flag
                 // together; altering any one of them marks the style dirty for exactly one Update,
                 // and the next Update with the same values clears it.
-                var Changed = IsDirty__Disabled_Input || __cache_MI1rju82Xy6N8l7HOPADuW.InputsChanged(__slot_MI1rju82Xy6N8l7HOPADuW_In);
+                var Changed = disposeOutputs || __cache_MI1rju82Xy6N8l7HOPADuW.InputsChanged(__slot_MI1rju82Xy6N8l7HOPADuW_In);
                 if (Changed)
                 {
-                    if (IsDirty__Disabled_Input)
+                    if (disposeOutputs)
                     {
                         __cache_MI1rju82Xy6N8l7HOPADuW.DisposeOutputs();
                     }
                     __slot_MI1rju82Xy6N8l7HOPADuW_Out = System.ValueTuple.Create();
-                    __cache_MI1rju82Xy6N8l7HOPADuW = __cache_MI1rju82Xy6N8l7HOPADuW.Update(__slot_MI1rju82Xy6N8l7HOPADuW_In, Node_Context.IsImmutable, IsDirty__Disabled_Input, default, __slot_MI1rju82Xy6N8l7HOPADuW_Out);
+                    __cache_MI1rju82Xy6N8l7HOPADuW = __cache_MI1rju82Xy6N8l7HOPADuW.Update(__slot_MI1rju82Xy6N8l7HOPADuW_In, Node_Context.IsImmutable, disposeOutputs, default, __slot_MI1rju82Xy6N8l7HOPADuW_Out);
                 }
                 else
                 {
-                    __cache_MI1rju82Xy6N8l7HOPADuW.Update(__slot_MI1rju82Xy6N8l7HOPADuW_In, Node_Context.IsImmutable, IsDirty__Disabled_Input);
+                    __cache_MI1rju82Xy6N8l7HOPADuW.Update(__slot_MI1rju82Xy6N8l7HOPADuW_In, Node_Context.IsImmutable, disposeOutputs);
                 }
                 this.__cache_MI1rju82Xy6N8l7HOPADuW = __cache_MI1rju82Xy6N8l7HOPADuW;
                 // IsDirty is overwritten on every Update rather than accumulated, so callers must

@@ -94,8 +94,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
             // Stores the range the strikethrough is applied to, with start and length each clamped
             // to zero or more.
             var context = this.__GetContext__();
-            var autoUpdate = StrikeThrough_C.__slot_Hx9bDNXubmGM4JsPbGXdGD;
-            var cache_1_miss = 0;
+            var disposeOutputs = StrikeThrough_C.__slot_Hx9bDNXubmGM4JsPbGXdGD;
+            var forceUpdate = 0;
             var cache_1 = this.__cache_HRpi5wUMBp2QbtGnjj6My9;
             if ((cache_1 == null)) {
                 cache_1 = new CacheManager<(int, int), System.ValueTuple<TextRange>>(System.ValueTuple.Create(default(TextRange)));
@@ -106,12 +106,12 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
             // previous call; otherwise the cached TextRange is reused. Comparison is on the
             // unclamped inputs, so (-1, 4) followed by (-5, 4) still counts as a change even
             // though both give the same range.
-            if (((cache_1_miss != 0) 
+            if (((forceUpdate != 0) 
                         || cache_1.InputsChanged(inputs_1))) {
-                // autoUpdate comes from a static slot that is initialised to true, so previous
+                // disposeOutputs comes from a static slot that is initialised to true, so previous
                 // outputs are disposed before being replaced; a TextRange output holds nothing to
                 // release.
-                if (autoUpdate) {
+                if (disposeOutputs) {
                     cache_1.DisposeOutputs();
                 }
                 // Negative inputs are clamped to zero before the range is built, so SetRange(-3,
@@ -120,10 +120,10 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
                 Max<int, __AdaptiveImplementations__CZ8gAr2NmdROSWWoz2vu5O>(0, Start_Position_In, out var startPosition);
                 Max<int, __AdaptiveImplementations__CZ8gAr2NmdROSWWoz2vu5O>(0, Length_In, out var length);
                 outputs_1 = System.ValueTuple.Create(new TextRange(startPosition, length));
-                cache_1 = cache_1.Update(inputs_1, context.IsImmutable, autoUpdate, null, outputs_1);
+                cache_1 = cache_1.Update(inputs_1, context.IsImmutable, disposeOutputs, null, outputs_1);
             }
             else {
-                cache_1.Update(inputs_1, context.IsImmutable, autoUpdate);
+                cache_1.Update(inputs_1, context.IsImmutable, disposeOutputs);
             }
             var Output_Out = outputs_1.Item1;
             this.__cache_HRpi5wUMBp2QbtGnjj6My9 = cache_1;
@@ -200,8 +200,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
             // Enabled is part of the compared inputs, so toggling it alone marks the style dirty
             // and lets the layout be rebuilt without the strikethrough.
             var enabled = this.Enabled;
-            var cache_2_miss = 0;
-            var cache_2_managed = false;
+            var forceUpdate = 0;
+            var disposeOutputs = false;
             var cache_2 = this.__cache_GbfEMdQHXXuPsC9BnBzxsA;
             if ((cache_2 == null)) {
                 cache_2 = new CacheManager<(SharpDX.Mathematics.Interop.RawBool, TextRange, bool), System.ValueTuple>(System.ValueTuple.Create());
@@ -212,17 +212,17 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
             // from the values seen on the previous Update. The cache holds no outputs and serves
             // only to remember those last inputs, so the flag holds for exactly one Update after a
             // change and goes false on the next unchanged call.
-            var isDirty = ((cache_2_miss != 0)
+            var isDirty = ((forceUpdate != 0)
                         || cache_2.InputsChanged(inputs_2));
             if (isDirty) {
-                if (cache_2_managed) {
+                if (disposeOutputs) {
                     cache_2.DisposeOutputs();
                 }
                 outputs_2 = System.ValueTuple.Create();
-                cache_2 = cache_2.Update(inputs_2, context.IsImmutable, cache_2_managed, null, outputs_2);
+                cache_2 = cache_2.Update(inputs_2, context.IsImmutable, disposeOutputs, null, outputs_2);
             }
             else {
-                cache_2.Update(inputs_2, context.IsImmutable, cache_2_managed);
+                cache_2.Update(inputs_2, context.IsImmutable, disposeOutputs);
             }
             this.__cache_GbfEMdQHXXuPsC9BnBzxsA = cache_2;
             this.IsDirty = isDirty;

@@ -85,8 +85,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public Underline_C SetRange_(Int32 Start_Position_In, Int32 Length_In)
         {
             var ctx = __GetContext__();
-            var inputsHaveChanged = __slot_Ip12XclZXZbOnS68HTVmIG;
-            int cacheMissCount = 0;
+            var disposeOutputs = __slot_Ip12XclZXZbOnS68HTVmIG;
+            int forceUpdate = 0;
             var cacheManager = __cache_BiSF66BLzhEOGo88HLTNWw;
             if (cacheManager is null)
             {
@@ -95,14 +95,14 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var inputs = (Start_Position_In, Length_In);
             var outputs = cacheManager.Outputs;
             TextRange r;
-            // cacheMissCount is always 0 here, so the range is rebuilt only when the (start,
+            // forceUpdate is always 0 here, so the range is rebuilt only when the (start,
             // length) pair differs from the previous call; otherwise the cached TextRange is
             // reused.
-            if (cacheMissCount > 0 || cacheManager.InputsChanged(in inputs))
+            if (forceUpdate > 0 || cacheManager.InputsChanged(in inputs))
             {
                 // The slot flag is a static that starts true and is never reset in this class, so
                 // previous outputs are disposed on every recompute.
-                if (inputsHaveChanged)
+                if (disposeOutputs)
                 {
                     cacheManager.DisposeOutputs();
                 }
@@ -114,11 +114,11 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
                 outputs = ValueTuple.Create(new TextRange(sanitizedStart, sanitizedLength));
                 // Update returns the manager to keep, which may be a new instance; it is stored
                 // back into the field below so the next call compares against these inputs.
-                cacheManager = cacheManager.Update(inputs, ctx.IsImmutable, inputsHaveChanged, null, outputs);
+                cacheManager = cacheManager.Update(inputs, ctx.IsImmutable, disposeOutputs, null, outputs);
             }
             else
             {
-                cacheManager.Update(in inputs, ctx.IsImmutable, inputsHaveChanged);
+                cacheManager.Update(in inputs, ctx.IsImmutable, disposeOutputs);
             }
             r = outputs.Item1;
             __cache_BiSF66BLzhEOGo88HLTNWw = cacheManager;
@@ -132,8 +132,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public Underline_C SetValue(Boolean Has_Underline_In)
         {
             // Converts to RawBool, the interop boolean that DirectWrite's SetUnderline accepts.
-            var r = (RawBool)Has_Underline_In;
-            HasUnderline = r;
+            HasUnderline = (RawBool)Has_Underline_In;
             return this;
         }
 
@@ -143,8 +142,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         [Smell(SymbolSmell.Hidden)]
         public Underline_C SetEnabled_([SerializedDefaultValue("True", false)] Boolean Enabled_In)
         {
-            var r = Enabled_In;
-            Enabled = r;
+            Enabled = Enabled_In;
             return this;
         }
 
@@ -191,8 +189,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var ctx = __GetContext__();
             // Always false, so this cache never disposes outputs; it carries no outputs, only the
             // last inputs, which are used for change detection.
-            var inputsHaveChanged = false;
-            int cacheMissCount = 0;
+            var disposeOutputs = false;
+            int forceUpdate = 0;
             var cacheManager = __cache_HlLJ7aPERRWONjsOMiidSR;
             if (cacheManager is null)
             {
@@ -202,21 +200,21 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             // here as well, or changes to it will never mark the style dirty.
             var inputs = (HasUnderline, TextRange, Enabled);
             var outputs = cacheManager.Outputs;
-            if (cacheMissCount > 0 || cacheManager.InputsChanged(in inputs))
+            if (forceUpdate > 0 || cacheManager.InputsChanged(in inputs))
             {
-                if (inputsHaveChanged)
+                if (disposeOutputs)
                 {
                     cacheManager.DisposeOutputs();
                 }
                 outputs = (ValueTuple.Create());
-                cacheManager = cacheManager.Update(inputs, ctx.IsImmutable, inputsHaveChanged, null, outputs);
+                cacheManager = cacheManager.Update(inputs, ctx.IsImmutable, disposeOutputs, null, outputs);
                 // Dirty means HasUnderline, TextRange or Enabled differs from the previous Update
                 // call, including the first call, since a fresh manager has no stored inputs.
                 isDirty = true;
             }
             else
             {
-                cacheManager.Update(in inputs, ctx.IsImmutable, inputsHaveChanged);
+                cacheManager.Update(in inputs, ctx.IsImmutable, disposeOutputs);
                 // Stays false until a setting changes, so the text is not laid out again for an
                 // unchanged style.
                 isDirty = false;

@@ -87,33 +87,33 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 		public VL.Stride.Text3d.TextStyles.FontSize_C SetRange_(int Start_Position_In, int Length_In)
 		{
 			var context = __GetContext__();
-			var __cache_locked__ = __slot_NW04JgFokN7QRIIEU4E6lx;
-			var __versionNotCached__ = 0;
+			var disposeOutputs = __slot_NW04JgFokN7QRIIEU4E6lx;
+			var forceUpdate = 0;
 
 			// The cache is created on first use with a default TextRange as its initial output.
 			// Create and CreateDefault reset it to null so that a fresh cache is built.
 			var __cache__ = this.__cache_KRI4QUtUMFyMCFHNDI6g1V ??= new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<int, int>, System.ValueTuple<SharpDX.DirectWrite.TextRange>>(System.ValueTuple.Create(default(SharpDX.DirectWrite.TextRange)));
 			var __newKey__ = (Start_Position_In, Length_In);
 			var __value__ = __cache__.Outputs;
-			if (__versionNotCached__ != 0 || __cache__.InputsChanged(__newKey__))
+			if (forceUpdate != 0 || __cache__.InputsChanged(__newKey__))
 			{
 				// SetRange reads its locked flag from a static slot that starts true, so previous
 				// outputs are disposed before being replaced. Update hard-codes false for the same
 				// flag.
-				if (__cache_locked__)
+				if (disposeOutputs)
 					__cache__.DisposeOutputs();
 				// Negative inputs are clamped to 0 before the range is built. For example, (-3, 5)
 				// becomes TextRange(0, 5) and (4, -2) becomes TextRange(4, 0). The range is
 				// rebuilt only when the (start, length) pair differs from the previous call.
 				// Otherwise the cached range is reused.
 				__value__ = System.ValueTuple.Create(new SharpDX.DirectWrite.TextRange(System.Math.Max(0, Start_Position_In), System.Math.Max(0, Length_In)));
-				__cache__ = __cache__.Update(__newKey__, context.IsImmutable, __cache_locked__, null, __value__);
+				__cache__ = __cache__.Update(__newKey__, context.IsImmutable, disposeOutputs, null, __value__);
 			}
 			else
 			{
 				// An unchanged key still goes through Update, so the cache sees the call even when
 				// no new value is built.
-				__cache__.Update(__newKey__, context.IsImmutable, __cache_locked__);
+				__cache__.Update(__newKey__, context.IsImmutable, disposeOutputs);
 			}
 			var Range_Result_Out = __value__.Item1;
 			this.__cache_KRI4QUtUMFyMCFHNDI6g1V = __cache__;
@@ -182,25 +182,25 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 			var Old_Size = this.FontSize;
 			var Old_Range = this.TextRange;
 
-			var __versionNotCached__ = 0;
-			var __cache_locked__ = false;
+			var forceUpdate = 0;
+			var disposeOutputs = false;
 
 			var __cache__ = this.__cache_Bsej0hrGx4YOsxNQP51BrD ??= new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<float, SharpDX.DirectWrite.TextRange, bool>, System.ValueTuple>(System.ValueTuple.Create());
 			var __newKey__ = (Old_Size, Old_Range, Is_Enabled);
 			var __value__ = __cache__.Outputs;
 			// The key is the current size, range and enabled flag, so dirtiness means a change
 			// since the previous Update, not since the last Apply.
-			var is__new__ = __versionNotCached__ != 0 || __cache__.InputsChanged(__newKey__);
+			var is__new__ = forceUpdate != 0 || __cache__.InputsChanged(__newKey__);
 			if (is__new__)
 			{
-				if (__cache_locked__)
+				if (disposeOutputs)
 					__cache__.DisposeOutputs();
 				__value__ = System.ValueTuple.Create();
-				__cache__ = __cache__.Update(__newKey__, context.IsImmutable, __cache_locked__, null, __value__);
+				__cache__ = __cache__.Update(__newKey__, context.IsImmutable, disposeOutputs, null, __value__);
 			}
 			else
 			{
-				__cache__.Update(__newKey__, context.IsImmutable, __cache_locked__);
+				__cache__.Update(__newKey__, context.IsImmutable, disposeOutputs);
 			}
 			this.__cache_Bsej0hrGx4YOsxNQP51BrD = __cache__;
 
