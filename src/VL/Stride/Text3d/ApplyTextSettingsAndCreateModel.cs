@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using SharpDX.DirectWrite;
 using Stride.Core;
 using Stride.Rendering;
-using Stride.Rendering.ProceduralModels;
 using VL.AppServices;
 using VL.Core;
 using VL.Core.CompilerServices;
@@ -93,7 +92,7 @@ namespace VL.Stride.Text3d
 				Input_In.FontSize = Math.Max(MinimumFontSize, FontSize_In);
 				Input_In.HorizontalAlignment = Text_Alignment_In;
 				Input_In.VerticalAlignment = Paragraph_Alignment_In;
-				((Text3dBase)Input_In).ExtrudeAmount = Extrude_Amount_In;
+				Input_In.ExtrudeAmount = Extrude_Amount_In;
 
 				// A fresh Model is made per change so the cache holds and can dispose each
 				// replaced one separately.
@@ -112,7 +111,7 @@ namespace VL.Stride.Text3d
 			// generated only after a change.
 			var services = __p_I5QkYTTLjFPMuLLxbCD3Ue.Update(out ServiceRegistry serviceRegistry);
 			if (inputsChanged)
-				((PrimitiveProceduralModelBase)Input_In).Generate(serviceRegistry, model);
+				Input_In.Generate(serviceRegistry, model);
 
 			Output_Out = model;
 			return __WITH__(cache, services);
@@ -137,8 +136,8 @@ namespace VL.Stride.Text3d
 		{
 			// Each field is disposed shielded, so a failure in one doesn't stop the other being
 			// disposed.
-			CompilationHelper.ShieldedDisposeForManagedFields((object)__p_I5QkYTTLjFPMuLLxbCD3Ue);
-			CompilationHelper.ShieldedDisposeForManagedFields((object)__cache_ByaOQf3oG5RLbuwx6cibJ3);
+			CompilationHelper.ShieldedDisposeForManagedFields(__p_I5QkYTTLjFPMuLLxbCD3Ue);
+			CompilationHelper.ShieldedDisposeForManagedFields(__cache_ByaOQf3oG5RLbuwx6cibJ3);
 		}
 
 		void IDisposable.Dispose()
@@ -157,7 +156,7 @@ namespace VL.Stride.Text3d
 		{
 		}
 
-		public ApplyTextSettingsAndCreateModel(ApplyTextSettingsAndCreateModel other) : base((PatchedObject)other)
+		public ApplyTextSettingsAndCreateModel(ApplyTextSettingsAndCreateModel other) : base(other)
 		{
 			// The copy shares the cache and services with the original rather than cloning them.
 			__cache_ByaOQf3oG5RLbuwx6cibJ3 = other.__cache_ByaOQf3oG5RLbuwx6cibJ3;

@@ -99,7 +99,7 @@ namespace VL.Stride.Text3d
 		{
 		}
 
-		public Text3dApplication(Text3dApplication other) : base((PatchedObject)other)
+		public Text3dApplication(Text3dApplication other) : base(other)
 		{
 		}
 

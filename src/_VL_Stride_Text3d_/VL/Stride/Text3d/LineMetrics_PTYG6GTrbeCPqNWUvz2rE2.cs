@@ -119,7 +119,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 						{
 							spreadBuilder1.Add(Item.Baseline);
 							spreadBuilder2.Add(Item.Height);
-							spreadBuilder3.Add((bool)Item.IsTrimmed);
+							spreadBuilder3.Add(Item.IsTrimmed);
 							spreadBuilder4.Add(Item.Length);
 							spreadBuilder5.Add(Item.NewlineLength);
 							spreadBuilder6.Add(Item.TrailingWhitespaceLength);
@@ -217,7 +217,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 			if (base.__GetContext__().IsImmutable)
 			{
 				var tmp1 = m1;
-				if (global::System.Collections.Generic.EqualityComparer<object>.Default.Equals((object)state, __if_AY57kHnq2bfLbSZTryLP2D))
+				if (global::System.Collections.Generic.EqualityComparer<object>.Default.Equals(state, __if_AY57kHnq2bfLbSZTryLP2D))
 					tmp1 = m1;
 				else
 				{

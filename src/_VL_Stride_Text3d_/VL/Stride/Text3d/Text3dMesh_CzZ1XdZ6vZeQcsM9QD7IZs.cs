@@ -64,7 +64,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
             {
                 // The inner node is disposed even if the empty try block is later filled with code
                 // that throws.
-                global::VL.AppServices.CompilationHelper.ShieldedDisposeForManagedFields((object)__p_B4APXuhLFJqUwjR2f9EzBM);
+                global::VL.AppServices.CompilationHelper.ShieldedDisposeForManagedFields(__p_B4APXuhLFJqUwjR2f9EzBM);
             }
         }
 
@@ -114,7 +114,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         /// <summary>
         /// Shallow copy: the clone shares the same Text3d and inner node instances as the original.
         /// </summary>
-        public Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs(Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs other) : base((global::VL.Core.PatchedObject)other)
+        public Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs(Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs other) : base(other)
         {
             Text3d = other.Text3d;
             __p_B4APXuhLFJqUwjR2f9EzBM = other.__p_B4APXuhLFJqUwjR2f9EzBM;

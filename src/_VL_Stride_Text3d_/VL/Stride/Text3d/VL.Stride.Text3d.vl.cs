@@ -149,7 +149,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
             }
             finally
             {
-                CompilationHelper.ShieldedDisposeForManagedFields((object)__p_AI4IzIqGpY1HUAdrwWJzWv);
+                CompilationHelper.ShieldedDisposeForManagedFields(__p_AI4IzIqGpY1HUAdrwWJzWv);
             }
         }
 
@@ -288,7 +288,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         {
             var context_0001 = __GetContext__();
             Input_In.GetTextLayout(out var textLayout);
-            _CoreLibBasics_.Primitive.Object._Operations_.IsAssigned((object)textLayout, out var isAssigned_0001, out var isAssigned_0002);
+            _CoreLibBasics_.Primitive.Object._Operations_.IsAssigned(textLayout, out var isAssigned_0001, out var isAssigned_0002);
             float number_0001, number_0002, number_0003, number_0004, number_0005, number_0006, number_0007, number_0008;
             int int32_0001, int32_0002;
             // The state of the if-region is kept as an untyped object field and cast back here; it
@@ -399,7 +399,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
             if (__GetContext__().IsImmutable)
             {
                 TextLayoutMetrics_CQcTzrtBpUdOCFWLhqWZ43 result_0002;
-                if (global::System.Collections.Generic.EqualityComparer<object>.Default.Equals((object)if_0001, __if_P7XA09ZQsZeN2boD1aSBsx))
+                if (global::System.Collections.Generic.EqualityComparer<object>.Default.Equals(if_0001, __if_P7XA09ZQsZeN2boD1aSBsx))
                 {
                     result_0002 = textLayoutMetrics_0002;
                 }
@@ -518,7 +518,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 
             void IDisposable.Dispose()
             {
-                CompilationHelper.ShieldedDisposeForManagedFields((object)__cache_DQjk4DKcqVlMexS3VZDuGk);
+                CompilationHelper.ShieldedDisposeForManagedFields(__cache_DQjk4DKcqVlMexS3VZDuGk);
             }
         }
     }

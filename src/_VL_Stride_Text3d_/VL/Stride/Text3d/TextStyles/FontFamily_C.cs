@@ -299,8 +299,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             {
                 // Both cache managers are disposed even if one of them throws, and even when they
                 // are still null.
-                CompilationHelper.ShieldedDisposeForManagedFields((object)__cache_D7SJ5Nc9T1mQO8YQLJc1oU);
-                CompilationHelper.ShieldedDisposeForManagedFields((object)__cache_BsfHtSuNyrfN03NEEuJm1G);
+                CompilationHelper.ShieldedDisposeForManagedFields(__cache_D7SJ5Nc9T1mQO8YQLJc1oU);
+                CompilationHelper.ShieldedDisposeForManagedFields(__cache_BsfHtSuNyrfN03NEEuJm1G);
             }
         }
 
