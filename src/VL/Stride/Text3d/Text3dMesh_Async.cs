@@ -23,7 +23,7 @@ namespace VL.Stride.Text3d
     [Category("VL.Stride.Models.Meshes")]
     public sealed class Text3dMesh_Async : PatchedObject<Text3dMesh_Async>, IDisposable
     {
-        private const string DefinitionId = "CZ8gAr2NmdROSWWoz2vu5O";
+        private const string DocumentId = "CZ8gAr2NmdROSWWoz2vu5O";
 
         [ThreadStatic]
         public static Text3dMesh_Async __instanceBeingConstructed__;
@@ -60,7 +60,7 @@ namespace VL.Stride.Text3d
         [ShowCategory(true)]
         public static Text3dMesh_Async Create(NodeContext Node_Context)
         {
-            Node_Context = Node_Context.WithDefinitionId(DefinitionId, "A6Xmbh0OoJHMqJJPgl2RSl");
+            Node_Context = Node_Context.WithDefinitionId(DocumentId, "A6Xmbh0OoJHMqJJPgl2RSl");
             var node = new Text3dMesh_Async(Node_Context, PatchedObject.NewIdentity());
             return node.__Create__(Node_Context);
         }
@@ -74,7 +74,7 @@ namespace VL.Stride.Text3d
 
             try
             {
-                __instanceBeingConstructed__ = new Text3dMesh_Async(NodeContext.CurrentRoot.WithDefinitionId(DefinitionId, "A6Xmbh0OoJHMqJJPgl2RSl"), PatchedObject.NewIdentity());
+                __instanceBeingConstructed__ = new Text3dMesh_Async(NodeContext.CurrentRoot.WithDefinitionId(DocumentId, "A6Xmbh0OoJHMqJJPgl2RSl"), PatchedObject.NewIdentity());
                 return __instanceBeingConstructed__.__CreateDefault__();
             }
             finally
@@ -126,8 +126,8 @@ namespace VL.Stride.Text3d
                     using (appHost.MakeCurrentIfNone())
                     {
                         var state = new AsyncState();
-                        state.GraphicsDevice = GraphicsDeviceNode.Create(context.CreateSubContext(DefinitionId, "RpnU02gaaekOSij7Pm7WfJ"));
-                        state.GraphicsContext = GraphicsContextNode.Create(context.CreateSubContext(DefinitionId, "MLmzFZRwwBbPMUEK4HkQjX"));
+                        state.GraphicsDevice = GraphicsDeviceNode.Create(context.CreateSubContext(DocumentId, "RpnU02gaaekOSij7Pm7WfJ"));
+                        state.GraphicsContext = GraphicsContextNode.Create(context.CreateSubContext(DocumentId, "MLmzFZRwwBbPMUEK4HkQjX"));
                         return state;
                     }
                 },
@@ -196,8 +196,8 @@ namespace VL.Stride.Text3d
             RuntimeHelpers.EnsureSufficientExecutionStack();
 
             var text3d = new Text3d();
-            _VL_Reactive_.Reactive.AsyncTask._Operations_.Create_H<Mesh>(Node_Context.CreateSubContext(DefinitionId, "DuVMc3E41P0NZmHpStrNOT"), out var task);
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<Mesh>(Node_Context.CreateSubContext(DefinitionId, "PRD1GfS5TOcNTxqjH6JfCy"), null, out var holder);
+            _VL_Reactive_.Reactive.AsyncTask._Operations_.Create_H<Mesh>(Node_Context.CreateSubContext(DocumentId, "DuVMc3E41P0NZmHpStrNOT"), out var task);
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<Mesh>(Node_Context.CreateSubContext(DocumentId, "PRD1GfS5TOcNTxqjH6JfCy"), null, out var holder);
 
             Text3d = text3d;
             __p_DuVMc3E41P0NZmHpStrNOT = task;
