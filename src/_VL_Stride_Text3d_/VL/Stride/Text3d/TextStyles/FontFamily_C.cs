@@ -174,14 +174,14 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public FontFamily_C Apply_(global::SharpDX.DirectWrite.TextLayout Input_In)
         {
             var Font_Family_In = Font;
-            var Properties_In = TextRange;
+            var TextRange_In = TextRange;
             // With Enabled false the layout passes through untouched. Font and TextRange keep
             // their values, so enabling the style again reapplies them.
             if (Enabled)
             {
                 // This writes the family name into the caller's layout, which is shared. It is not
                 // copied. Before SetValue runs, Font is the empty string set at creation.
-                Input_In.SetFontFamilyName(Font_Family_In, Properties_In);
+                Input_In.SetFontFamilyName(Font_Family_In, TextRange_In);
             }
             return this;
         }
@@ -213,13 +213,13 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var context = __GetContext__();
             var Enabled_In = Enabled;
             var Font_Family_In = Font;
-            var Properties_In = TextRange;
+            var TextRange_In = TextRange;
             var forceUpdate = 0;
             // disposeOutputs is false here, so the DisposeOutputs call below never runs. That costs
             // nothing, because the cached output is an empty tuple with nothing to dispose.
             var disposeOutputs = false;
             var localOutput = __cache_D7SJ5Nc9T1mQO8YQLJc1oU ??= new CacheManager<(global::System.String, global::SharpDX.DirectWrite.TextRange, global::System.Boolean), global::System.ValueTuple>(global::System.ValueTuple.Create());
-            var localInput = (Font_Family_In, Properties_In, Enabled_In);
+            var localInput = (Font_Family_In, TextRange_In, Enabled_In);
 
             var result = localOutput.Outputs;
             // Update_ always builds a fresh cache keyed on the current Font, TextRange and

@@ -179,19 +179,19 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 		{
 			var context = __GetContext__();
 			var Is_Enabled = this.Enabled;
-			var Old_Size = this.FontSize;
-			var Old_Range = this.TextRange;
+			var Size = this.FontSize;
+			var Range = this.TextRange;
 
 			var forceUpdate = 0;
 			var disposeOutputs = false;
 
 			var __cache__ = this.__cache_Bsej0hrGx4YOsxNQP51BrD ??= new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<float, SharpDX.DirectWrite.TextRange, bool>, System.ValueTuple>(System.ValueTuple.Create());
-			var __newKey__ = (Old_Size, Old_Range, Is_Enabled);
+			var __newKey__ = (Size, Range, Is_Enabled);
 			var __value__ = __cache__.Outputs;
 			// The key is the current size, range and enabled flag, so dirtiness means a change
 			// since the previous Update, not since the last Apply.
-			var is__new__ = forceUpdate != 0 || __cache__.InputsChanged(__newKey__);
-			if (is__new__)
+			var changed = forceUpdate != 0 || __cache__.InputsChanged(__newKey__);
+			if (changed)
 			{
 				if (disposeOutputs)
 					__cache__.DisposeOutputs();
@@ -206,7 +206,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 
 			// IsDirty is set only here. Setters called after Update are not seen by GetIsDirty
 			// until Update runs again, so call the setters first, then Update, then GetIsDirty.
-			this.IsDirty = is__new__;
+			this.IsDirty = changed;
 			return this;
 		}
 

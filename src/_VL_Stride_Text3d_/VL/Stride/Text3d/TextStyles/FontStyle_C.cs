@@ -166,15 +166,15 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 		public  FontStyle_C Apply_ (SharpDX.DirectWrite.TextLayout Input_In)
 		{
 			//assign pin expressions
-			SharpDX.DirectWrite.FontStyle SharpDX_DirectWrite_FontStyle_param = FontStyle;
-			SharpDX.DirectWrite.TextRange TextRange_Key_Span = TextRange;
+			SharpDX.DirectWrite.FontStyle Font_Style_In = FontStyle;
+			SharpDX.DirectWrite.TextRange TextRange_In = TextRange;
 			
 			// When disabled, the layout is left untouched. A style set earlier on it by another
 			// call stays in place.
 			if (Enabled)
 			{
 				// Invoke the method
-				Input_In.SetFontStyle(SharpDX_DirectWrite_FontStyle_param, TextRange_Key_Span);
+				Input_In.SetFontStyle(Font_Style_In, TextRange_In);
 			}
 	
 			return this;
@@ -188,10 +188,10 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
 		public  FontStyle_C GetIsDirty_ (out System.Boolean IsDirty_Out)
 		{
 			//assign pin expressions
-			System.Boolean Exported = IsDirty;
+			System.Boolean isDirty = IsDirty;
 			
 			{
-				IsDirty_Out = Exported;
+				IsDirty_Out = isDirty;
 			}
 	
 			return this;

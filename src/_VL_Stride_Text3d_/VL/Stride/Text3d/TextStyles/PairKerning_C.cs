@@ -185,11 +185,11 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public PairKerning_C SetRange_(int Start_Position_In, int Length_In)
         {
 
-            var Node_Context = (this.__GetContext__());
-            var disposeOutputs = (__slot_MQH8RBxwRmgOv0fYbzp9aR);
+            var Node_Context = this.__GetContext__();
+            var disposeOutputs = __slot_MQH8RBxwRmgOv0fYbzp9aR;
             {
                 var forceUpdate = 0;
-                var __cache_SNRoI2AmrW5OjXs8Jut15L = (this.__cache_SNRoI2AmrW5OjXs8Jut15L);
+                var __cache_SNRoI2AmrW5OjXs8Jut15L = this.__cache_SNRoI2AmrW5OjXs8Jut15L;
                 if (__cache_SNRoI2AmrW5OjXs8Jut15L is null)
                 {
                     __cache_SNRoI2AmrW5OjXs8Jut15L = new global::VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<int, int>, System.ValueTuple<SharpDX.DirectWrite.TextRange>>(System.ValueTuple.Create<SharpDX.DirectWrite.TextRange>(default));
@@ -273,9 +273,9 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public PairKerning_C Apply_(global::SharpDX.DirectWrite.TextLayout Input_In)
         {
 
-            var IsPairKerningEnabled_In = (IsPairKerningEnabled);
-            var TextRange__In = (TextRange);
-            var Enabled_In = (Enabled);
+            var IsPairKerningEnabled_In = IsPairKerningEnabled;
+            var TextRange__In = TextRange;
+            var Enabled_In = Enabled;
             // The cast goes through NativePointer, so the same native layout object is addressed
             // through the TextLayout1 interface, which is the one that exposes SetPairKerning.
             // Input_In must not be null; its NativePointer is read before Enabled is checked, so a
@@ -298,7 +298,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         {
             IsDirty_Out = default;
 
-            var IsDirty__Out = (IsDirty);
+            var IsDirty__Out = IsDirty;
             {
                 IsDirty_Out = IsDirty__Out;
             }
@@ -312,15 +312,15 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
         public PairKerning_C Update_()
         {
 
-            var Node_Context = (this.__GetContext__());
-            var Enabled_In = (Enabled);
-            var IsPairKerningEnabled_In = (IsPairKerningEnabled);
-            var TextRange__In = (TextRange);
+            var Node_Context = this.__GetContext__();
+            var Enabled_In = Enabled;
+            var IsPairKerningEnabled_In = IsPairKerningEnabled;
+            var TextRange__In = TextRange;
             // This flag is constant false, so Changed comes only from the cache comparison and the
             // cache outputs are never disposed on this path.
-            var disposeOutputs = (false);
+            var disposeOutputs = false;
             {
-                var __cache_MI1rju82Xy6N8l7HOPADuW = (this.__cache_MI1rju82Xy6N8l7HOPADuW);
+                var __cache_MI1rju82Xy6N8l7HOPADuW = this.__cache_MI1rju82Xy6N8l7HOPADuW;
                 if (__cache_MI1rju82Xy6N8l7HOPADuW is null)
                 {
                     // The first Update after creation finds no cache and builds one, so the very

@@ -138,8 +138,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
         [ShowCategoryAttribute(true)]
         [SmellAttribute(SymbolSmell.Internal)]
         public StrikeThrough_C SetValue(bool Has_Strikethrough_In) {
-            var Has_Strikethrough_Out = (SharpDX.Mathematics.Interop.RawBool)Has_Strikethrough_In;
-            this.HasStrikethrough = Has_Strikethrough_Out;
+            this.HasStrikethrough = (SharpDX.Mathematics.Interop.RawBool)Has_Strikethrough_In;
             return this;
         }
         
@@ -148,8 +147,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles {
         [NameAttribute("SetEnabled")]
         [SmellAttribute(SymbolSmell.Internal)]
         public StrikeThrough_C SetEnabled_([SerializedDefaultValueAttribute("True", false)] bool Enabled_In) {
-            var Enabled_Out = Enabled_In;
-            this.Enabled = Enabled_Out;
+            this.Enabled = Enabled_In;
             return this;
         }
         
