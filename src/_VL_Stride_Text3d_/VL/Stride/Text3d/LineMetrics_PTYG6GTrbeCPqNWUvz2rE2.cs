@@ -59,9 +59,9 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 			var _context = base.__GetContext__();
 			SharpDX.DirectWrite.TextLayout Text_Layout;
 			Input_In.GetTextLayout(out Text_Layout);
-			bool out1;
-			bool isAssigned1;
-			global::_CoreLibBasics_.Primitive.Object._Operations_.IsAssigned(Text_Layout, out out1, out isAssigned1);
+			bool isAssigned;
+			bool notAssigned;
+			global::_CoreLibBasics_.Primitive.Object._Operations_.IsAssigned(Text_Layout, out isAssigned, out notAssigned);
 
 			
 			global::VL.Lib.Collections.Spread<float> Baseline_Out_local;
@@ -71,7 +71,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 			global::VL.Lib.Collections.Spread<int> Newline_Length_Out_local;
 			global::VL.Lib.Collections.Spread<int> Trailing_Whitespace_Length_Out_local;
 			var state = global::VL.AppServices.CompilationHelper.Restore<__Bwsy3utIqUyNukx8c9ro4y>(this.__if_AY57kHnq2bfLbSZTryLP2D, _context);
-			if (out1)
+			if (isAssigned)
 			{
 				if (state is null)
 				{

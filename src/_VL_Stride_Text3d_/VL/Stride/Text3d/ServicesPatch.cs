@@ -178,10 +178,9 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         
         protected override IVLObject __With__(IReadOnlyDictionary<string, object> values)
         {
-            var __newValue__ = this;
             // Any field missing from the dictionary keeps its existing value, so a partial set of
             // values only changes the named fields.
-            return __newValue__.__WITH__(CompilationHelper.GetValueOrExisting<Game_NFOYCtbjpVWPQqunXUGp2r>(values, nameof(__p_T7Gp5KLtvCQLEDUXGqoljR), ref __p_T7Gp5KLtvCQLEDUXGqoljR));
+            return __WITH__(CompilationHelper.GetValueOrExisting<Game_NFOYCtbjpVWPQqunXUGp2r>(values, nameof(__p_T7Gp5KLtvCQLEDUXGqoljR), ref __p_T7Gp5KLtvCQLEDUXGqoljR));
         }
         internal Services_J2Y9DKykLx6O4KJvQyalPn __WITH__(Game_NFOYCtbjpVWPQqunXUGp2r __p_T7Gp5KLtvCQLEDUXGqoljR)
         {

@@ -130,28 +130,25 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         [global::VL.Core.CompilerServices.Smell(global::VL.Core.SymbolSmell.Internal)]
         public Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs __Create__(global::VL.Core.NodeContext Node_Context)
         {
-            var Node_Context_In = Node_Context;
             // Nested node creation can recurse deeply; this throws
             // InsufficientExecutionStackException instead of letting the stack overflow.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
             var Text3d = new global::VL.Stride.Text3d.Text3d();
             // The inner node gets its own sub-context keyed by its persistent id, which must match
             // the id in its Element attribute.
-            var __p_B4APXuhLFJqUwjR2f9EzBM = ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt.Create(Node_Context_In.CreateSubContext("CZ8gAr2NmdROSWWoz2vu5O", "B4APXuhLFJqUwjR2f9EzBM"));
-            var node = this;
-            node.Text3d = Text3d;
-            node.__p_B4APXuhLFJqUwjR2f9EzBM = __p_B4APXuhLFJqUwjR2f9EzBM;
+            var __p_B4APXuhLFJqUwjR2f9EzBM = ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt.Create(Node_Context.CreateSubContext("CZ8gAr2NmdROSWWoz2vu5O", "B4APXuhLFJqUwjR2f9EzBM"));
+            this.Text3d = Text3d;
+            this.__p_B4APXuhLFJqUwjR2f9EzBM = __p_B4APXuhLFJqUwjR2f9EzBM;
             return this;
         }
 
         [global::VL.Core.CompilerServices.Smell(global::VL.Core.SymbolSmell.Internal)]
         public Text3dMesh_CzZ1XdZ6vZeQcsM9QD7IZs __CreateDefault__()
         {
-            var node = this;
             // Default instances have no Text3d subject; Update on such an instance passes null to
             // the inner node.
-            node.Text3d = null;
-            node.__p_B4APXuhLFJqUwjR2f9EzBM = ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt.CreateDefault();
+            Text3d = null;
+            __p_B4APXuhLFJqUwjR2f9EzBM = ApplyTextSettingsAndCreateModel_EDp4b5Tt355LFOepPWftDt.CreateDefault();
             return this;
         }
 

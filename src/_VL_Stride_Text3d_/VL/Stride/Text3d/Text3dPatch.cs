@@ -219,8 +219,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         
         protected override IVLObject __With__(IReadOnlyDictionary<string, object> values)
         {
-            var __newValue__ = this;
-            return __newValue__.__WITH__(CompilationHelper.GetValueOrExisting<global::VL.Stride.Text3d.Text3dAdvanced>(values, nameof(Text3d), ref this.Text3d), CompilationHelper.GetValueOrExisting<ApplyTextLayoutAndCreateModel_S0wZOHgwklaORBM6PDMbWh>(values, nameof(__p_PDQuRuzBNOKMbXmeDutHUq), ref __p_PDQuRuzBNOKMbXmeDutHUq), CompilationHelper.GetValueOrExisting<ModelEntity_C>(values, nameof(__p_NuxMBf3RFFLIE6ZsCm9dqJ), ref __p_NuxMBf3RFFLIE6ZsCm9dqJ));
+            return __WITH__(CompilationHelper.GetValueOrExisting<global::VL.Stride.Text3d.Text3dAdvanced>(values, nameof(Text3d), ref this.Text3d), CompilationHelper.GetValueOrExisting<ApplyTextLayoutAndCreateModel_S0wZOHgwklaORBM6PDMbWh>(values, nameof(__p_PDQuRuzBNOKMbXmeDutHUq), ref __p_PDQuRuzBNOKMbXmeDutHUq), CompilationHelper.GetValueOrExisting<ModelEntity_C>(values, nameof(__p_NuxMBf3RFFLIE6ZsCm9dqJ), ref __p_NuxMBf3RFFLIE6ZsCm9dqJ));
         }
         internal Text3d_CcmN8qhbSnZPtRMOR0ZaiC __WITH__(global::VL.Stride.Text3d.Text3dAdvanced Text3d, ApplyTextLayoutAndCreateModel_S0wZOHgwklaORBM6PDMbWh __p_PDQuRuzBNOKMbXmeDutHUq, ModelEntity_C __p_NuxMBf3RFFLIE6ZsCm9dqJ)
         {

@@ -34,8 +34,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         public static Text3dMesh_TABwf6SAkAaMKw3Y2gefNW Create(NodeContext Node_Context)
         {
             Node_Context = Node_Context.WithDefinitionId("CZ8gAr2NmdROSWWoz2vu5O", "TACyu2DArPcLJn3W8xsdAG");
-            var t = new Text3dMesh_TABwf6SAkAaMKw3Y2gefNW(Node_Context, PatchedObject.NewIdentity());
-            return t.__Create__(Node_Context);
+            var instance = new Text3dMesh_TABwf6SAkAaMKw3Y2gefNW(Node_Context, PatchedObject.NewIdentity());
+            return instance.__Create__(Node_Context);
         }
 
         [ShowCategory(true)]
@@ -107,13 +107,12 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         [Smell(SymbolSmell.Internal)]
         public Text3dMesh_TABwf6SAkAaMKw3Y2gefNW __Create__(NodeContext Node_Context)
         {
-            var d = Node_Context;
             global::System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
             {
                 var text3dAdvanced_0005 = default(global::VL.Stride.Text3d.Text3dAdvanced);
                 text3dAdvanced_0005 = new global::VL.Stride.Text3d.Text3dAdvanced();
                 var applyTextLayoutAndCreateModel_0001 = __p_AI4IzIqGpY1HUAdrwWJzWv;
-                applyTextLayoutAndCreateModel_0001 = ApplyTextLayoutAndCreateModel_S0wZOHgwklaORBM6PDMbWh.Create(d.CreateSubContext("CZ8gAr2NmdROSWWoz2vu5O", "AI4IzIqGpY1HUAdrwWJzWv"));
+                applyTextLayoutAndCreateModel_0001 = ApplyTextLayoutAndCreateModel_S0wZOHgwklaORBM6PDMbWh.Create(Node_Context.CreateSubContext("CZ8gAr2NmdROSWWoz2vu5O", "AI4IzIqGpY1HUAdrwWJzWv"));
                 var result_0001 = this;
                 {
                     var initializeThis_0001 = this;
@@ -255,8 +254,8 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
         public static TextLayoutMetrics_CQcTzrtBpUdOCFWLhqWZ43 Create(NodeContext Node_Context)
         {
             Node_Context = Node_Context.WithDefinitionId("CZ8gAr2NmdROSWWoz2vu5O", "CQeOuamZtFrPSJPYsoZZ12");
-            var t = new TextLayoutMetrics_CQcTzrtBpUdOCFWLhqWZ43(Node_Context, PatchedObject.NewIdentity());
-            return t.__Create__(Node_Context);
+            var instance = new TextLayoutMetrics_CQcTzrtBpUdOCFWLhqWZ43(Node_Context, PatchedObject.NewIdentity());
+            return instance.__Create__(Node_Context);
         }
 
         [ShowCategory(true)]

@@ -149,7 +149,7 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d.TextStyles
             var outputs = cache.Outputs;
             // The range is rebuilt only when the start or length inputs differ from the previous
             // call; otherwise the cached TextRange is reused.
-            if (forceUpdate != 0? true : cache.InputsChanged(inputs))
+            if (forceUpdate != 0 || cache.InputsChanged(inputs))
             {
                 if (disposeOutputs)
                 {
