@@ -114,7 +114,6 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 					var spreadBuilder6 = global::VL.Core.Utils.CollectionBuilders.GetBuilder(state1.__cp_NEoSnms1ta1LosNXwLGq01, 16);
 					try
 					{
-						var index = 0;
 						foreach(var Item in Line_Metrics)
 						{
 							spreadBuilder1.Add(Item.Baseline);
@@ -123,7 +122,6 @@ namespace _VL_Stride_Text3d_.VL.Stride.Text3d
 							spreadBuilder4.Add(Item.Length);
 							spreadBuilder5.Add(Item.NewlineLength);
 							spreadBuilder6.Add(Item.TrailingWhitespaceLength);
-							index++;
 						}
 					}
 					finally
